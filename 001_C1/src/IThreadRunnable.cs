@@ -1,0 +1,4 @@
+public interface IThreadRunnable
+{
+	void Run();
+}

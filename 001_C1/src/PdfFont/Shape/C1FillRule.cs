@@ -1,0 +1,8 @@
+namespace C1.PdfFont.Shape
+{
+    internal enum C1FillRule
+    {
+        EvenOdd,
+        Nonzero
+    }
+}

@@ -1,0 +1,9 @@
+namespace C1.PdfImport
+{
+    internal partial class AdobeCIDMap
+    {
+        public AdobeCIDMap(){
+           
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Data;
+using System.Globalization;
+using System.Net.Mail;
+
+namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Convertors
+{
+    public class EmailConvertor : IMultiValueConverter
+    {
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            try
+            {
+                // A null value throws and is caught, which shows the warning.
+                string email = values[0].ToString() as string;
+                if (string.IsNullOrEmpty(email)) return Visibility.Hidden;
+                MailAddress necho = new MailAddress(email);
+                string[] t = email.ToString().Split('@');
+                if (!t[1].Contains(".")) return Visibility.Visible;
+                if (t[1].EndsWith(".")) return Visibility.Visible;
+                return Visibility.Hidden;
+            }
+            catch { }
+            return Visibility.Visible;
+        }
+
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}
