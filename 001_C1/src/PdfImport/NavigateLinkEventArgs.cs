@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PdfCommons;
 using System.Text;
 
 namespace C1.PdfImport

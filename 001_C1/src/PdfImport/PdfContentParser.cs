@@ -1,7 +1,5 @@
 using C1.Win.Interop;
 using System.Windows.Forms;
-using C1.C1Preview;
-using C1.Win.Advanced;
 using System.Drawing.Drawing2D;
 
 namespace C1.PdfImport

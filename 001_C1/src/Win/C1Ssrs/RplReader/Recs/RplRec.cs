@@ -269,4 +269,11 @@ namespace C1.Win.C1Ssrs.RplReader.Recs
     }
 #pragma warning restore 1591
     #endregion enums
+
+    /// <summary>
+    /// Base of the RPL records that <see cref="CreateRplRec"/> creates.
+    /// </summary>
+    public abstract class RplRec
+    {
+    }
 }
