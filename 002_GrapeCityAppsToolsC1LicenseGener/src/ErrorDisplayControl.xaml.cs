@@ -1,10 +1,10 @@
 using EnvDTE;
 using EnvDTE80;
-using GrapeCity.Apps.Tools.C1LicenseGenerator.Common;
 using GrapeCity.Apps.Tools.C1LicenseGenerator.Containers;
 using GrapeCity.Apps.Tools.C1LicenseGenerator.Variables;
 using System.Windows;
 using System.Windows.Controls;
+using Window = System.Windows.Window;
 
 namespace GrapeCity.Apps.Tools.C1LicenseGenerator
 {

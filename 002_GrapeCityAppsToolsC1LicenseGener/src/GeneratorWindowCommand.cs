@@ -11,7 +11,8 @@ using Newtonsoft.Json.Linq;
 using Application = System.Windows.Application;
 using Task = System.Threading.Tasks.Task;
 using Threading = System.Threading;
-using Windows = EnvDTE.Windows;
+using DteWindows = EnvDTE.Windows;
+using Window = System.Windows.Window;
 
 using System.Windows.Input;
 
@@ -154,7 +155,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator
             try
             {                
                 DTE2 dte2 = Package.GetGlobalService(typeof(SDTE)) as DTE2;
-                Windows windows = dte2.Windows;
+                DteWindows windows = dte2.Windows;
                 // DTE collections are 1-based, hence starting at 1 and including Count.
                 for (int i = 1; i <= windows.Count; i++)
                 {

@@ -40,10 +40,10 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
                     speed = 1;
                     break;
             }
-            var vOld = (Int32) Global.MainNavWinDow.Height;
-            var hOld = (Int32) Global.MainNavWinDow.Width;
-            var yOld = (Int32) Global.MainNavWinDow.Top;
-            var xOld = (Int32) Global.MainNavWinDow.Left;
+            var vOld = (Int32) GlobalVariables.MainNavWinDow.Height;
+            var hOld = (Int32) GlobalVariables.MainNavWinDow.Width;
+            var yOld = (Int32) GlobalVariables.MainNavWinDow.Top;
+            var xOld = (Int32) GlobalVariables.MainNavWinDow.Left;
 
             var yNew = (Int32) (yOld + ((vOld - newHeight)/2));
             var xNew = (Int32) (xOld + ((hOld - newWidth)/2));
@@ -55,16 +55,16 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
             var xDouble = new DoubleAnimation(yOld, yNew, new Duration(new TimeSpan(0, 0, 0, 0, speed)));
             var yDouble = new DoubleAnimation(xOld, xNew, new Duration(new TimeSpan(0, 0, 0, 0, speed)));
 
-            Storyboard.SetTarget(hDouble, Global.MainNavWinDow);
+            Storyboard.SetTarget(hDouble, GlobalVariables.MainNavWinDow);
             Storyboard.SetTargetProperty(hDouble, new PropertyPath(FrameworkElement.WidthProperty));
 
-            Storyboard.SetTarget(vDouble, Global.MainNavWinDow);
+            Storyboard.SetTarget(vDouble, GlobalVariables.MainNavWinDow);
             Storyboard.SetTargetProperty(vDouble, new PropertyPath(FrameworkElement.HeightProperty));
 
-            Storyboard.SetTarget(xDouble, Global.MainNavWinDow);
+            Storyboard.SetTarget(xDouble, GlobalVariables.MainNavWinDow);
             Storyboard.SetTargetProperty(xDouble, new PropertyPath(Window.TopProperty));
 
-            Storyboard.SetTarget(yDouble, Global.MainNavWinDow);
+            Storyboard.SetTarget(yDouble, GlobalVariables.MainNavWinDow);
             Storyboard.SetTargetProperty(yDouble, new PropertyPath(Window.LeftProperty));
 
             tmpStoryBoard.Children.Add(hDouble);

@@ -129,7 +129,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
         /// Adds GCDTLicenses.xml, found next to the project file, to buildOptions.embed in
         /// project.json. It writes the file back and changes nothing if buildOptions is absent.
         /// </summary>
-        internal static void EmbedResourceInProjectJson(RTLProductInfo prdInfo)
+        internal static void EmbedResourceInProjectJson(ProductInfo prdInfo)
         {
             EnvDTE.ProjectItem projItm = prdInfo.Project.ProjectItems.Item("project.json");
             string projJsonFilePath = projItm.Properties.Item("FullPath").Value.ToString();

@@ -11,6 +11,7 @@ using Newtonsoft.Json.Linq;
 using System.Diagnostics;
 using System.IO;
 using GrapeCity.Apps.Tools.C1LicenseGenerator.Variables;
+using Thread = System.Threading.Thread;
 
 namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
 {

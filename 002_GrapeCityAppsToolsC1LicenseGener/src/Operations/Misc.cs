@@ -7,7 +7,7 @@ using System.Linq;
 using System.Net.Mail;
 using System.Text;
 using System.Text.RegularExpressions;
-using static GrapeCity.Apps.Tools.C1LicenseGenerator.Operations.DomainOps;
+using GrapeCity.Apps.Tools.C1LicenseGenerator.Operations.DomainOps;
 using static GrapeCity.Apps.Tools.C1LicenseGenerator.Variables.GlobalVariables;
 
 namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
@@ -455,6 +455,14 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
 
             }
             return false;
+        }
+
+        /// <summary>
+        /// Closes the licence dialog that holds the current page.
+        /// </summary>
+        internal static void ShutDownApp(System.Windows.Window window)
+        {
+            window?.Close();
         }
     }
 }

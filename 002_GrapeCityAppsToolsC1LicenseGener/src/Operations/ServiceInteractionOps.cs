@@ -17,7 +17,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
     /// </summary>
     static class ServiceInteractionOps
     {
-        private const string service1Url = "https://licensing.example:44301";
+        internal const string service1Url = "https://licensing.example:44301";
         private const string clientID = "YOUR_CLIENT_ID";
         private const string clientSecret = "YOUR_CLIENT_SECRET";
         private const string scope = "SupportOne";

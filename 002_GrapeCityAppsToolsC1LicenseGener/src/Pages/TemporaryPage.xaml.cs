@@ -20,7 +20,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Pages
 
         void TempPage_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            RunTimeLicenses rtLic = new RunTimeLicenses(Global.ProductInfos);
+            RunTimeLicenses rtLic = new RunTimeLicenses(GlobalVariables.RTLProjects);
                 NavigationService.Navigate(rtLic);
         }
     }

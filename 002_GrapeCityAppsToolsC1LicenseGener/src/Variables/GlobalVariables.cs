@@ -60,7 +60,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Variables
         /// </summary>
         internal static List<string> RunTimeLicenseAbleProducts { get; set; }
 
-        internal static List<RTLProductInfo> RTLProjects { get; set; }
+        internal static List<ProductInfo> RTLProjects { get; set; }
 
 
         internal static List<UpdaterProjectInfo> UpdateProjects { get; set; }
