@@ -86,7 +86,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
             JObject buildOpProps = JObject.Parse(buildOptionsObj.ToString());
 
             JToken emitEntryPointProp = buildOpProps["emitEntryPoint"];
-            if (emitEntryPointProp == null || emitEntryPointProp.ToString() == "false")
+            if (emitEntryPointProp == null || emitEntryPointProp.ToString().ToLower() == "false")
                 return false;
 
             JObject dependencyObj = projDetails["dependencies"] != null ? JObject.Parse(projDetails["dependencies"].ToString()) : null;
@@ -111,12 +111,14 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
                     JToken fwDependObj = prop.Value["dependencies"];
 
                     List<string> fwRefs = new List<string>();
-                    // Each call resets refVersion to empty first, so the version from the last
-                    // framework examined wins, even when that framework has no match. The same
-                    // product can be added once per framework, so the list may hold duplicates.
-                    if (GetRefs(fwDependObj.ToString(), c1Licensableproducts, out fwRefs, out refVersion))
+                    string fwVersion;
+                    // The version of the last framework with a match wins; a framework without one
+                    // keeps the version found so far. The same product can be added once per
+                    // framework, so the list may hold duplicates.
+                    if (GetRefs(fwDependObj.ToString(), c1Licensableproducts, out fwRefs, out fwVersion))
                     {
                         referedC1Prods.AddRange(fwRefs);
+                        refVersion = fwVersion;
                     }
                 }
             }

@@ -66,8 +66,8 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
         }
 
         /// <summary>
-        /// Returns whatever ParseUID puts into customerID. If no UID is stored, UID stays empty and
-        /// is still passed to ParseUID.
+        /// The customer ID of a UID that ParseUID accepts, else 0. If no UID is stored, UID stays
+        /// empty and is still passed to ParseUID.
         /// </summary>
         internal static int GetCustomerID()
         {
@@ -75,8 +75,8 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
             int customerID = 0;
             string developerID = string.Empty, developerEmail = string.Empty, country = string.Empty;
             RegistryOps.IsUIDPresent(out UID);
-            XmlOps.ParseUID(UID, out customerID, out developerID, out developerEmail, out country);
-            return customerID;
+            bool valid = XmlOps.ParseUID(UID, out customerID, out developerID, out developerEmail, out country);
+            return valid ? customerID : 0;
         }
 
         internal static bool CheckIfValidSerialNumber(string serialNum)
