@@ -1,0 +1,8 @@
+using Windows.UI.Xaml;
+
+namespace UwpCsNs
+{
+    sealed partial class MainApp : Application
+    {
+    }
+}
