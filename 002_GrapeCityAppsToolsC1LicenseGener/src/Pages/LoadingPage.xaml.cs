@@ -122,7 +122,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Pages
 
         private void ShowError(string message)
         {
-            Global.ErrorWindow = new Window { Content = new ErrorDisplayControl(message), Owner = Window.GetWindow(this) };
+            Global.ErrorWindow = new Window { Content = new ErrorDisplayControl(message), Owner = Window.GetWindow(this), WindowStartupLocation = WindowStartupLocation.CenterOwner };
             Global.ErrorWindow.ShowDialog();
         }
     }

@@ -72,7 +72,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Pages
             StatusTxtBlk.Text = string.Format("Runtime license written to {0} project(s).", written);
             if (errors.Any())
             {
-                Global.ErrorWindow = new Window { Content = new ErrorDisplayControl(string.Join("\n", errors)), Owner = Window.GetWindow(this) };
+                Global.ErrorWindow = new Window { Content = new ErrorDisplayControl(string.Join("\n", errors)), Owner = Window.GetWindow(this), WindowStartupLocation = WindowStartupLocation.CenterOwner };
                 Global.ErrorWindow.ShowDialog();
             }
         }
