@@ -7,7 +7,7 @@ using System.Linq;
 using System.Net.Mail;
 using System.Text;
 using System.Text.RegularExpressions;
-using static GrapeCity.Apps.Tools.C1LicenseGenerator.Operations.DomainOps;
+using GrapeCity.Apps.Tools.C1LicenseGenerator.Operations.DomainOps;
 using static GrapeCity.Apps.Tools.C1LicenseGenerator.Variables.GlobalVariables;
 
 namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
@@ -66,8 +66,8 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
         }
 
         /// <summary>
-        /// Returns whatever ParseUID puts into customerID. If no UID is stored, UID stays empty and
-        /// is still passed to ParseUID.
+        /// The customer ID of a UID that ParseUID accepts, else 0. If no UID is stored, UID stays
+        /// empty and is still passed to ParseUID.
         /// </summary>
         internal static int GetCustomerID()
         {
@@ -75,8 +75,8 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
             int customerID = 0;
             string developerID = string.Empty, developerEmail = string.Empty, country = string.Empty;
             RegistryOps.IsUIDPresent(out UID);
-            XmlOps.ParseUID(UID, out customerID, out developerID, out developerEmail, out country);
-            return customerID;
+            bool valid = XmlOps.ParseUID(UID, out customerID, out developerID, out developerEmail, out country);
+            return valid ? customerID : 0;
         }
 
         internal static bool CheckIfValidSerialNumber(string serialNum)
@@ -455,6 +455,14 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
 
             }
             return false;
+        }
+
+        /// <summary>
+        /// Closes the licence dialog that holds the current page.
+        /// </summary>
+        internal static void ShutDownApp(System.Windows.Window window)
+        {
+            window?.Close();
         }
     }
 }
