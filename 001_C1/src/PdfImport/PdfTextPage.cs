@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace C1.PdfImport
+{
+    /// <summary>
+    /// The text of a page, gathered from the characters shown on it. Their BoundingRect is in device
+    /// space (y down). Finish orders them into lines and builds Text.
+    /// </summary>
+    /// <remarks>
+    /// Lines: the characters are taken by the vertical centre of their box; one joins the current line
+    /// while its centre lies within the line's vertical extent (the union of the boxes so far), else it
+    /// starts the next line. Within a line they are ordered by their left edge. A space goes between two
+    /// characters where <see cref="CharObject.IsFarawayFromlastChar"/> says so, unless one of them is a
+    /// space character (<see cref="CharObject.IsSpaceChar"/>) or whitespace is there already. Lines are
+    /// joined by Environment.NewLine; lines without text are left out.
+    /// Add after Finish starts a new page text: each rendering of the page adds its characters again,
+    /// and the latest one replaces the earlier.
+    /// </remarks>
+    internal class PdfTextPage
+    {
+        private List<CharObject> charObjects = new List<CharObject>();
+        private string text = string.Empty;
+
+        /// <summary>
+        /// Gets whether Finish has run since the last Add.
+        /// </summary>
+        internal bool IsFinished { get; private set; }
+
+        /// <summary>
+        /// Gets the characters added; in reading order once finished.
+        /// </summary>
+        internal List<CharObject> CharObjects
+        {
+            get { return this.charObjects; }
+        }
+
+        /// <summary>
+        /// Gets the text built by the last Finish (empty before).
+        /// </summary>
+        internal string Text
+        {
+            get { return this.text; }
+        }
+
+        /// <summary>
+        /// Adds the characters of a shown string. After Finish, the collected characters are dropped first.
+        /// </summary>
+        internal void Add(List<CharObject> chars)
+        {
+            if (this.IsFinished)
+            {
+                this.charObjects = new List<CharObject>();
+                this.text = string.Empty;
+                this.IsFinished = false;
+            }
+            if (chars != null)
+            {
+                this.charObjects.AddRange(chars);
+            }
+        }
+
+        /// <summary>
+        /// Orders the characters into lines and builds Text. Does nothing when already finished.
+        /// </summary>
+        internal void Finish()
+        {
+            if (this.IsFinished)
+            {
+                return;
+            }
+            var lines = new List<List<CharObject>>();
+            List<CharObject> line = null;
+            double bottom = 0;
+            foreach (var charObject in this.charObjects.OrderBy(c => c.BoundingRect.Y + c.BoundingRect.Height / 2))
+            {
+                var rect = charObject.BoundingRect;
+                double center = rect.Y + rect.Height / 2;
+                if (line == null || center > bottom)
+                {
+                    line = new List<CharObject>();
+                    lines.Add(line);
+                    bottom = rect.Y + rect.Height;
+                }
+                else
+                {
+                    bottom = Math.Max(bottom, rect.Y + rect.Height);
+                }
+                line.Add(charObject);
+            }
+
+            var ordered = new List<CharObject>(this.charObjects.Count);
+            var sb = new StringBuilder();
+            foreach (var lineChars in lines)
+            {
+                var lineText = new StringBuilder();
+                CharObject last = null;
+                foreach (var charObject in lineChars.OrderBy(c => c.BoundingRect.Left))
+                {
+                    ordered.Add(charObject);
+                    var s = charObject.UnicodeString;
+                    if (string.IsNullOrEmpty(s))
+                    {
+                        continue;
+                    }
+                    if (last != null && !last.IsSpaceChar && !charObject.IsSpaceChar && charObject.IsFarawayFromlastChar(last)
+                        && !char.IsWhiteSpace(lineText[lineText.Length - 1]) && !char.IsWhiteSpace(s[0]))
+                    {
+                        lineText.Append(' ');
+                    }
+                    lineText.Append(s);
+                    last = charObject;
+                }
+                if (lineText.Length > 0)
+                {
+                    if (sb.Length > 0)
+                    {
+                        sb.Append(Environment.NewLine);
+                    }
+                    sb.Append(lineText);
+                }
+            }
+            this.charObjects = ordered;
+            this.text = sb.ToString();
+            this.IsFinished = true;
+        }
+    }
+}
