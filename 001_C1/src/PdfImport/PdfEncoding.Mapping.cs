@@ -39,8 +39,14 @@ namespace C1.PdfImport
             else if (stream != null && (stream.GetValue("/CMapName") != null || stream.GetString("/Type") == "/CMap"))
             {
                 this.encodingCMap = ReadCMap(stream);
+                // a predefined CMap it builds on (usecmap) gives what its own ranges leave open
+                var parent = this.encodingCMap != null && this.encodingCMap.UseCMap != null ? "/" + this.encodingCMap.UseCMap : stream.GetValue("/UseCMap") as string;
+                if (parent != null)
+                {
+                    SetBaseEncoding(parent, font);
+                }
                 var name = stream.GetString("/CMapName");
-                if (name != null)
+                if (name != null && parent == null)
                 {
                     this.nameFontEncoding = name;
                     this.fontEncoding = name.TrimStart('/');
@@ -133,7 +139,7 @@ namespace C1.PdfImport
                     return Encoding.BigEndianUnicode;
                 if (cmapName.Contains("UTF8"))
                     return Encoding.UTF8;
-                if (cmapName.StartsWith(PdfParser._90ms_RKSJ_UCS2, StringComparison.Ordinal) || cmapName.Contains("RKSJ"))
+                if (cmapName.Contains("RKSJ"))
                     return Encoding.GetEncoding(932);
                 if (cmapName == "H" || cmapName == "V" || cmapName.StartsWith("Uni", StringComparison.Ordinal))
                     return null;
@@ -578,8 +584,9 @@ namespace C1.PdfImport
         }
 
         /// <summary>
-        /// The length of the code at offset: one byte for simple fonts; for Type0 fonts two for Identity,
-        /// else the code space of the embedded CMap, of the predefined CMap, or of the /ToUnicode map, else two.
+        /// The length of the code at offset: one byte for simple fonts; for Type0 fonts the code space of the
+        /// embedded CMap, else two for Identity, else the code space of the predefined CMap or of the
+        /// /ToUnicode map, else two.
         /// </summary>
         private int GetCodeLength(byte[] bytes, int offset)
         {
@@ -587,12 +594,12 @@ namespace C1.PdfImport
             {
                 return 1;
             }
-            if (this.IsIdentity)
+            int length = this.encodingCMap != null ? this.encodingCMap.GetCodeLength(bytes, offset) : 0;
+            if (length == 0 && this.IsIdentity)
             {
                 return 2;
             }
-            int length = this.encodingCMap != null ? this.encodingCMap.GetCodeLength(bytes, offset) : 0;
-            if (length == 0 && this.encodingCMap == null && this.fontEncoding != null)
+            if (length == 0 && this.fontEncoding != null)
             {
                 byte b = bytes[offset];
                 if (this.fontEncoding.Contains("UCS2"))

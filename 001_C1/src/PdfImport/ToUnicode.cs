@@ -53,8 +53,8 @@ namespace C1.PdfImport
 
         /// <summary>
         /// Gets the length in bytes of the code that starts at offset, by the code space ranges: the first
-        /// length whose range holds the bytes. When none does, the shortest length the CMap knows; 0 when it
-        /// knows none.
+        /// length whose range holds the bytes; 0 when none does. A CMap without code space ranges tells the
+        /// shortest length its mappings use (0 when it has none).
         /// </summary>
         internal int GetCodeLength(byte[] bytes, int offset)
         {
@@ -68,7 +68,7 @@ namespace C1.PdfImport
                     }
                 }
             }
-            return this.minLength;
+            return this.codeSpaces.Count == 0 ? this.minLength : 0;
         }
 
         /// <summary>
