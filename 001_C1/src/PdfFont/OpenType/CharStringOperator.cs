@@ -56,11 +56,7 @@ namespace C1.PdfFont.OpenType
             }
             else
             {
-                if (charStringOperatorType == CharStringOperatorType.Return)
-                {
-                    charString.Operands.Clear();
-                }
-                else if (charStringOperatorType != CharStringOperatorType.EndChar)
+                if (charStringOperatorType != CharStringOperatorType.Return)
                 {
                     if (charStringOperator != null)
                     {
@@ -130,10 +126,6 @@ namespace C1.PdfFont.OpenType
                 //width
                 charString.Width = charString.Operands.GetFirstAsInt();
 
-            }
-            else
-            {
-                charString.Width = 0;
             }
         }
 
@@ -558,10 +550,6 @@ namespace C1.PdfFont.OpenType
                 //width
                 charString.Width = charString.Operands.GetFirstAsInt();
 
-            }
-            else
-            {
-                charString.Width = 0;
             }
         }
 
