@@ -7,6 +7,7 @@ namespace C1.PdfFont.OpenType
     /// <summary>A point of a TrueType contour, in font units.</summary>
     internal struct GlyfPoint
     {
+        /// <summary>Creates a point.</summary>
         public GlyfPoint(double x, double y, bool onCurve)
         {
             X = x;
@@ -14,8 +15,13 @@ namespace C1.PdfFont.OpenType
             OnCurve = onCurve;
         }
 
+        /// <summary>x-coordinate.</summary>
         public double X;
+
+        /// <summary>y-coordinate, pointing up.</summary>
         public double Y;
+
+        /// <summary>Whether the outline passes through the point (else it is a control point).</summary>
         public bool OnCurve;
     }
 
