@@ -1,10 +1,14 @@
+using System;
 using System.IO;
 using C1.PdfImport;
+using C1.Win.Interop;
 using Xunit;
 
 public class ParseTests
 {
     internal static string Data(string name) => Path.Combine("Data", name);
+
+    internal static string Text(string name) => Path.Combine("Data", "Text", name);
 
     [Fact]
     public void ParsesAPageAndReadsItsText()
@@ -19,4 +23,35 @@ public class ParseTests
             Assert.Equal("Hello World", page.PageText);
         }
     }
+
+    // The same two pages behind a classic cross-reference table, an xref stream with object streams,
+    // and an incremental update (/Prev) that gives page 1 new contents; page 2 is /Rotate 90 with a
+    // /CropBox of [36 48 576 756] in the inherited /MediaBox [0 0 612 792].
+    [Theory]
+    [InlineData("classic.pdf", "Two lines, with spaces")]
+    [InlineData("objstm.pdf", "Two lines, with spaces")]
+    [InlineData("incremental.pdf", "Updated first line")]
+    public void ParsesPagesAndTheirBoxes(string file, string firstLine)
+    {
+        using (var parser = new PdfParser())
+        using (var stream = File.OpenRead(Text(file)))
+        {
+            parser.Parse(stream);
+            Assert.Equal(2, parser.Pages.Count);
+
+            var page = parser.Pages[0];
+            Assert.Equal(new double[] { 0, 0, 612, 792 }, Box(page.PageRectangle));
+            Assert.Equal(Box(page.PageRectangle), Box(page.PageContentRectangle));
+            Assert.Equal(0, page.Rotate);
+            Assert.StartsWith(firstLine, page.PageText);
+
+            // a quarter turn swaps the sides of both boxes
+            var turned = parser.Pages[1];
+            Assert.Equal(90, turned.Rotate);
+            Assert.Equal(new double[] { 0, 0, 792, 612 }, Box(turned.PageRectangle));
+            Assert.Equal(new double[] { 48, 36, 708, 540 }, Box(turned.PageContentRectangle));
+        }
+    }
+
+    static double[] Box(Rect r) => new[] { r.X, r.Y, r.Width, r.Height };
 }

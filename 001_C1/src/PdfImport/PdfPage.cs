@@ -63,10 +63,10 @@ namespace C1.PdfImport
                 {
                     _mediaBox = new Rect(
                         new Point(_mediaBox.Y, _mediaBox.X),
-                        new Point(_mediaBox.Height, _mediaBox.Width));
+                        new Size(_mediaBox.Height, _mediaBox.Width));
                     _cropBox = new Rect(
                         new Point(_cropBox.Y, _cropBox.X),
-                        new Point(_cropBox.Height, _cropBox.Width));
+                        new Size(_cropBox.Height, _cropBox.Width));
                 }
             }
         }
