@@ -54,4 +54,21 @@ public class ParseTests
     }
 
     static double[] Box(Rect r) => new[] { r.X, r.Y, r.Width, r.Height };
+
+    // Each font kind: a standard 14 font with WinAnsi, with /Differences over StandardEncoding, with
+    // MacRoman; embedded TrueType, simple and Type0 Identity-H with /ToUnicode; embedded CFF, Type1C
+    // with its own encoding and a CID-keyed Type0. The texts are what pdftotext reads.
+    [Theory]
+    [InlineData("classic.pdf", 0, "Two lines, with spaces\nand gaps between")]
+    [InlineData("encodings.pdf", 0, "Déjà vu – “5 €” ‡ ˜\nﬁne ﬂower café – 5€, ‘quoted’ ‡\nMac: Ça été “fini” … ™")]
+    [InlineData("truetype.pdf", 0, "TrueType: naïve café\nΓειά σου κόσμε fine")]
+    [InlineData("cff.pdf", 0, "Type 1C: fluffy œuvre\n日本語のテキスト")]
+    public void ReadsPageText(string file, int page, string text)
+    {
+        using (var parser = new PdfParser())
+        {
+            parser.Parse(Text(file));
+            Assert.Equal(text.Replace("\n", Environment.NewLine), parser.Pages[page].PageText);
+        }
+    }
 }

@@ -13,7 +13,7 @@ namespace C1.PdfImport
 		public StandardEncoding()
 		{
 			this.Init();
-			this.names[179] = "adblgrave";
+			this.names[179] = "daggerdbl";
 			this.names[100] = "d";
 			this.names[101] = "e";
 			this.names[102] = "f";

@@ -19,7 +19,7 @@ namespace C1.PdfImport
 			// written only once, so the statements can be reordered freely.
 			this.names[173] = "hyphen";
 			this.names[160] = "space";
-			this.names[135] = "adblgrave";
+			this.names[135] = "daggerdbl";
 			this.names[100] = "d";
 			this.names[101] = "e";
 			this.names[102] = "f";
