@@ -60,6 +60,7 @@ public class ParseTests
     // with its own encoding and a CID-keyed Type0. The texts are what pdftotext reads.
     [Theory]
     [InlineData("classic.pdf", 0, "Two lines, with spaces\nand gaps between")]
+    [InlineData("classic.pdf", 1, "Rotated page")]
     [InlineData("encodings.pdf", 0, "Déjà vu – “5 €” ‡ ˜\nﬁne ﬂower café – 5€, ‘quoted’ ‡\nMac: Ça été “fini” … ™")]
     [InlineData("truetype.pdf", 0, "TrueType: naïve café\nΓειά σου κόσμε fine")]
     [InlineData("cff.pdf", 0, "Type 1C: fluffy œuvre\n日本語のテキスト")]

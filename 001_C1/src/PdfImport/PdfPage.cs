@@ -69,6 +69,7 @@ namespace C1.PdfImport
                         new Size(_cropBox.Height, _cropBox.Width));
                 }
             }
+            PdfTextPage.Rotate = _pdfTextPage.Rotate = _rotate;
         }
         Stack<PdfGraphicsState> _gsStack = new Stack<PdfGraphicsState>();
         Stack<TextState> _tsStack = new Stack<TextState>();

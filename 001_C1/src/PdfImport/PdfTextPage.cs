@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using C1.Win.Interop;
 
 namespace C1.PdfImport
 {
@@ -18,6 +19,8 @@ namespace C1.PdfImport
     /// joined by Environment.NewLine; lines without text are left out.
     /// Add after Finish starts a new page text: each rendering of the page adds its characters again,
     /// and the latest one replaces the earlier.
+    /// On a page turned by /Rotate the boxes are turned back first, so the lines are read as they run
+    /// on the unturned page.
     /// </remarks>
     internal class PdfTextPage
     {
@@ -36,6 +39,12 @@ namespace C1.PdfImport
         {
             get { return this.charObjects; }
         }
+
+        /// <summary>
+        /// Gets or sets the page's rotation in degrees (a multiple of 90), by which the device space turns
+        /// its content clockwise.
+        /// </summary>
+        internal double Rotate { get; set; }
 
         /// <summary>
         /// Gets the text built by the last Finish (empty before).
@@ -71,16 +80,18 @@ namespace C1.PdfImport
             {
                 return;
             }
-            var lines = new List<List<CharObject>>();
-            List<CharObject> line = null;
+            // each character with its box on the unturned page (a stand-in holding that box where the page turns)
+            var upright = this.charObjects.Select(c => Tuple.Create(c, Upright(c))).ToList();
+            var lines = new List<List<Tuple<CharObject, CharObject>>>();
+            List<Tuple<CharObject, CharObject>> line = null;
             double bottom = 0;
-            foreach (var charObject in this.charObjects.OrderBy(c => c.BoundingRect.Y + c.BoundingRect.Height / 2))
+            foreach (var item in upright.OrderBy(c => c.Item2.BoundingRect.Y + c.Item2.BoundingRect.Height / 2))
             {
-                var rect = charObject.BoundingRect;
+                var rect = item.Item2.BoundingRect;
                 double center = rect.Y + rect.Height / 2;
                 if (line == null || center > bottom)
                 {
-                    line = new List<CharObject>();
+                    line = new List<Tuple<CharObject, CharObject>>();
                     lines.Add(line);
                     bottom = rect.Y + rect.Height;
                 }
@@ -88,7 +99,7 @@ namespace C1.PdfImport
                 {
                     bottom = Math.Max(bottom, rect.Y + rect.Height);
                 }
-                line.Add(charObject);
+                line.Add(item);
             }
 
             var ordered = new List<CharObject>(this.charObjects.Count);
@@ -96,22 +107,23 @@ namespace C1.PdfImport
             foreach (var lineChars in lines)
             {
                 var lineText = new StringBuilder();
-                CharObject last = null;
-                foreach (var charObject in lineChars.OrderBy(c => c.BoundingRect.Left))
+                Tuple<CharObject, CharObject> last = null;
+                foreach (var item in lineChars.OrderBy(c => c.Item2.BoundingRect.Left))
                 {
+                    var charObject = item.Item1;
                     ordered.Add(charObject);
                     var s = charObject.UnicodeString;
                     if (string.IsNullOrEmpty(s))
                     {
                         continue;
                     }
-                    if (last != null && !last.IsSpaceChar && !charObject.IsSpaceChar && charObject.IsFarawayFromlastChar(last)
+                    if (last != null && !last.Item1.IsSpaceChar && !charObject.IsSpaceChar && item.Item2.IsFarawayFromlastChar(last.Item2)
                         && !char.IsWhiteSpace(lineText[lineText.Length - 1]) && !char.IsWhiteSpace(s[0]))
                     {
                         lineText.Append(' ');
                     }
                     lineText.Append(s);
-                    last = charObject;
+                    last = item;
                 }
                 if (lineText.Length > 0)
                 {
@@ -125,6 +137,31 @@ namespace C1.PdfImport
             this.charObjects = ordered;
             this.text = sb.ToString();
             this.IsFinished = true;
+        }
+
+        /// <summary>
+        /// The character itself on an unturned page; else a stand-in with its box turned back by Rotate
+        /// (and its character spacing), so that lines run along x and follow each other down y.
+        /// </summary>
+        private CharObject Upright(CharObject charObject)
+        {
+            var r = charObject.BoundingRect;
+            Rect turned;
+            switch (((int)this.Rotate % 360 + 360) % 360)
+            {
+                case 90:
+                    turned = new Rect(r.Y, -r.Right, r.Height, r.Width);
+                    break;
+                case 180:
+                    turned = new Rect(-r.Right, -(r.Y + r.Height), r.Width, r.Height);
+                    break;
+                case 270:
+                    turned = new Rect(-(r.Y + r.Height), r.X, r.Height, r.Width);
+                    break;
+                default:
+                    return charObject;
+            }
+            return new CharObject { BoundingRect = turned, Tc = charObject.Tc };
         }
     }
 }
