@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using C1.PdfFont;
+using Xunit;
+using PlatformID = C1.PdfFont.OpenType.PlatformID;
+
+// How embedded fonts name their glyphs: TrueType cmap subtables and CFF charsets and encodings.
+// The fonts were made with fontTools; the expected values are what fontTools reads back.
+public class TextFontTests
+{
+    static byte[] Font(string name) => File.ReadAllBytes(ParseTests.Text(name));
+
+    // cmaps.ttf: (3,1) format 4 with a glyph id array segment (A..E), a delta segment (a..z), a negative
+    // delta (U+20AC) and one that wraps (U+F000); (1,0) format 0; (3,0) format 6 with a hole at F022;
+    // (3,10) format 12, which is not read.
+    [Fact]
+    public void TrueTypeCmapSubtablesMapCodesToGlyphs()
+    {
+        var cmaps = new OpenTypeSourceParser(Font("cmaps.ttf")).Cmap;
+        var unicode = cmaps.GetCMap(PlatformID.Windows, 1);
+        Assert.Equal(new ushort[] { 30, 27, 33, 29, 31, 0 }, Glyphs(unicode, 0x41, 0x42, 0x43, 0x44, 0x45, 0x46));
+        Assert.Equal(new ushort[] { 0, 1, 26, 0, 40, 39, 0 }, Glyphs(unicode, 0x60, 0x61, 0x7A, 0x7B, 0x20AC, 0xF000, 0xFFFF));
+        Assert.Equal(0x41, unicode.FirstCode);
+
+        var mac = cmaps.GetCMap(PlatformID.Macintosh, 0);
+        Assert.Equal(new ushort[] { 30, 1, 40, 0 }, Glyphs(mac, 0x41, 0x61, 0xDB, 0x42));
+        Assert.Equal(0x41, mac.FirstCode);
+
+        var symbol = cmaps.GetCMap(PlatformID.Windows, 0);
+        Assert.Equal(new ushort[] { 0, 34, 35, 0, 36, 0 }, Glyphs(symbol, 0xF01F, 0xF020, 0xF021, 0xF022, 0xF023, 0xF024));
+        Assert.Equal(0xF020, symbol.FirstCode);
+
+        Assert.Null(cmaps.GetCMap(PlatformID.Windows, 10));
+    }
+
+    static ushort[] Glyphs(C1.PdfFont.OpenType.CMap cmap, params int[] codes) => Array.ConvertAll(codes, c => cmap.GetGlyphId(c));
+
+    // charset0.cff: charset format 0 with two custom strings (a.sc, Euro), encoding format 0;
+    // charset1.cff: format 1 (A..Z and a..e), encoding format 1; charset2.cff: format 2 (the 300 standard
+    // strings from space on, each glyph id its SID), StandardEncoding.
+    [Theory]
+    [InlineData("charset0.cff", "space=1 A=2 zcaron=3 a.sc=4 Euro=5 quoteright=6 B=0", "32=space 65=A 158=zcaron 97=a.sc 128=Euro 39=quoteright 66=")]
+    [InlineData("charset1.cff", "A=1 B=2 Z=26 a=27 e=31 f=0", "65=A 90=Z 97=a 101=e 102=")]
+    [InlineData("charset2.cff", "space=1 A=34 daggerdbl=113 colonmonetary=300 Semibold=0", "65=A 39=quoteright 179=daggerdbl 225=AE 128=")]
+    public void CffCharsetsAndEncodingsNameTheGlyphs(string file, string glyphs, string codes)
+    {
+        var font = new CFFTypeSourceParser(Font(file));
+        foreach (var glyph in glyphs.Split(' '))
+        {
+            var parts = glyph.Split('=');
+            Assert.Equal(ushort.Parse(parts[1]), font.GetGlyphId(parts[0]));
+        }
+        foreach (var code in codes.Split(' '))
+        {
+            var parts = code.Split('=');
+            Assert.Equal(parts[1] == "" ? null : parts[1], font.GetGlyphName(ushort.Parse(parts[0])));
+        }
+    }
+}
