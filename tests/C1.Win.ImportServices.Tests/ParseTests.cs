@@ -25,12 +25,13 @@ public class ParseTests
     }
 
     // The same two pages behind a classic cross-reference table, an xref stream with object streams,
-    // and an incremental update (/Prev) that gives page 1 new contents; page 2 is /Rotate 90 with a
-    // /CropBox of [36 48 576 756] in the inherited /MediaBox [0 0 612 792].
+    // and an incremental update (/Prev) of each that gives page 1 new contents; page 2 is /Rotate 90
+    // with a /CropBox of [36 48 576 756] in the inherited /MediaBox [0 0 612 792].
     [Theory]
     [InlineData("classic.pdf", "Two lines, with spaces")]
     [InlineData("objstm.pdf", "Two lines, with spaces")]
     [InlineData("incremental.pdf", "Updated first line")]
+    [InlineData("incremental-xrefstream.pdf", "Updated first line")]
     public void ParsesPagesAndTheirBoxes(string file, string firstLine)
     {
         using (var parser = new PdfParser())
