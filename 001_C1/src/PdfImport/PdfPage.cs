@@ -63,12 +63,13 @@ namespace C1.PdfImport
                 {
                     _mediaBox = new Rect(
                         new Point(_mediaBox.Y, _mediaBox.X),
-                        new Point(_mediaBox.Height, _mediaBox.Width));
+                        new Size(_mediaBox.Height, _mediaBox.Width));
                     _cropBox = new Rect(
                         new Point(_cropBox.Y, _cropBox.X),
-                        new Point(_cropBox.Height, _cropBox.Width));
+                        new Size(_cropBox.Height, _cropBox.Width));
                 }
             }
+            PdfTextPage.Rotate = _pdfTextPage.Rotate = _rotate;
         }
         Stack<PdfGraphicsState> _gsStack = new Stack<PdfGraphicsState>();
         Stack<TextState> _tsStack = new Stack<TextState>();
