@@ -61,6 +61,7 @@ namespace C1.PdfImport
 		internal System.Action<object, ParsingErrorEventArgs> ParsingErrorAction;
 
 		static Dictionary<string, bool> _ops;
+		static readonly object _opsLock = new object(); // parsers on other threads must not see a half-filled _ops
 		#endregion
 
 		internal PdfObject Encrypt
@@ -1055,6 +1056,7 @@ namespace C1.PdfImport
 		{
 			get
 			{
+				lock (_opsLock)
 				if (_ops == null)
 				{
 					_ops = new Dictionary<string, bool>();
