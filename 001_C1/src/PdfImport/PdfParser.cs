@@ -769,12 +769,13 @@ namespace C1.PdfImport
 				{
 					KeyLength = int.Parse(length.ToString());
 				}
+				bool EncryptMetadata = true;
 				if (V == 4)
 				{
 					var encryptMetadata = _encrypt.GetValue("/EncryptMetadata");
 					if (encryptMetadata != null)
 					{
-						bool EncryptMetadata = bool.Parse(encryptMetadata.ToString());
+						EncryptMetadata = bool.Parse(encryptMetadata.ToString());
 					}
 				}
 				foreach (var b in userPassword) keyA.Add(b);// user password
@@ -787,14 +788,15 @@ namespace C1.PdfImport
 				{
 					foreach (var b in (byte[])_ID[0]) keyA.Add(b);
 				}
+				if (R >= 4 && !EncryptMetadata) keyA.AddRange(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF });
 				md5.ComputeHash(keyA.ToArray());
 				var hash = md5.Hash;
-				if (KeyLength == 128)
-				{//encrypt revision>=3 and KeyLength 128
+				if (R >= 3)
+				{//encrypt revision>=3: 50 more rounds over the key's first KeyLength / 8 bytes
 					for (int i = 0; i < 50; ++i)
 					{
 						md5.Initialize();
-						hash = md5.ComputeHash(hash, 0, Math.Min(KeyLength, hash.Length));
+						hash = md5.ComputeHash(hash, 0, Math.Min(KeyLength / 8, hash.Length));
 					}
 				}
 				int num1 = KeyLength / 8;
@@ -804,7 +806,7 @@ namespace C1.PdfImport
 				md5.TransformBlock(extra, 0, extra.Length, extra, 0);
 				if (R == 4)
 				{// encrypt for AES
-					if (P == -1340 && Filter == "/Standard")//Standard security if Encrypt doesn't have other permissions
+					if (Filter == "/Standard")//Standard security: the crypt filter's /CFM names the method
 					{
 						var cf = _encrypt.GetDictionary("/CF");
 						if (cf != null)

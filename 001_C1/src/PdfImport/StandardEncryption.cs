@@ -62,7 +62,7 @@ namespace C1.PdfImport
                 md5Digest.Initialize();
                 for (var i = 0; i < 50; ++i)
                 {
-                    md5Digest.ComputeHash(md5Digest.Hash);
+                    md5Digest.ComputeHash(md5Digest.Hash, 0, keyBitLength / 8);
                 }
             }
             var generalKeyBytes = new byte[keyBitLength / 8];
@@ -152,6 +152,7 @@ namespace C1.PdfImport
                 var hash = md5.Hash;
                 md5.Initialize();
                 Array.Copy(hash, 0, result, 0, 16);
+                Array.Resize(ref hash, generalKey.Length);
                 for (var i = 16; i < 32; ++i)
                 {
                     result[i] = 0;
