@@ -71,6 +71,11 @@ namespace C1.PdfImport
         internal Boolean Decrypted { get; set; }
 
         /// <summary>
+        /// The object stream this object was read from; <see cref="Offset"/> then lies within its decoded data.
+        /// </summary>
+        internal PdfObject ObjStm { get; set; }
+
+        /// <summary>
         /// Content of the element.
         /// </summary>
         public Object Content
@@ -1050,6 +1055,11 @@ namespace C1.PdfImport
             }
             if (Parser == null)
             {
+                return;
+            }
+            if (ObjStm != null)
+            {
+                if (_content == null) Load(new BinaryReader(new MemoryStream(ObjStm.GetStreamData())), false);
                 return;
             }
             var br = new BinaryReader(Parser.DocumentStream);

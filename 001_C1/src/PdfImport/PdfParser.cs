@@ -1434,6 +1434,7 @@ namespace C1.PdfImport
 					if (pdfObj.Offset < 0)
 					{
 						pdfObj.Offset = (tokens[i][1] + first);
+						pdfObj.ObjStm = objStm;
 					}
 					// load the object (avoid circularity as dicts can hold references too...)
 					pdfObj.Load(br, false);
