@@ -61,6 +61,7 @@ namespace C1.PdfImport
 		internal System.Action<object, ParsingErrorEventArgs> ParsingErrorAction;
 
 		static Dictionary<string, bool> _ops;
+		static readonly object _opsLock = new object(); // parsers on other threads must not see a half-filled _ops
 		#endregion
 
 		internal PdfObject Encrypt
@@ -768,12 +769,13 @@ namespace C1.PdfImport
 				{
 					KeyLength = int.Parse(length.ToString());
 				}
+				bool EncryptMetadata = true;
 				if (V == 4)
 				{
 					var encryptMetadata = _encrypt.GetValue("/EncryptMetadata");
 					if (encryptMetadata != null)
 					{
-						bool EncryptMetadata = bool.Parse(encryptMetadata.ToString());
+						EncryptMetadata = bool.Parse(encryptMetadata.ToString());
 					}
 				}
 				foreach (var b in userPassword) keyA.Add(b);// user password
@@ -786,14 +788,15 @@ namespace C1.PdfImport
 				{
 					foreach (var b in (byte[])_ID[0]) keyA.Add(b);
 				}
+				if (R >= 4 && !EncryptMetadata) keyA.AddRange(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF });
 				md5.ComputeHash(keyA.ToArray());
 				var hash = md5.Hash;
-				if (KeyLength == 128)
-				{//encrypt revision>=3 and KeyLength 128
+				if (R >= 3)
+				{//encrypt revision>=3: 50 more rounds over the key's first KeyLength / 8 bytes
 					for (int i = 0; i < 50; ++i)
 					{
 						md5.Initialize();
-						hash = md5.ComputeHash(hash, 0, Math.Min(KeyLength, hash.Length));
+						hash = md5.ComputeHash(hash, 0, Math.Min(KeyLength / 8, hash.Length));
 					}
 				}
 				int num1 = KeyLength / 8;
@@ -803,7 +806,7 @@ namespace C1.PdfImport
 				md5.TransformBlock(extra, 0, extra.Length, extra, 0);
 				if (R == 4)
 				{// encrypt for AES
-					if (P == -1340 && Filter == "/Standard")//Standard security if Encrypt doesn't have other permissions
+					if (Filter == "/Standard")//Standard security: the crypt filter's /CFM names the method
 					{
 						var cf = _encrypt.GetDictionary("/CF");
 						if (cf != null)
@@ -1055,6 +1058,7 @@ namespace C1.PdfImport
 		{
 			get
 			{
+				lock (_opsLock)
 				if (_ops == null)
 				{
 					_ops = new Dictionary<string, bool>();
@@ -1430,6 +1434,7 @@ namespace C1.PdfImport
 					if (pdfObj.Offset < 0)
 					{
 						pdfObj.Offset = (tokens[i][1] + first);
+						pdfObj.ObjStm = objStm;
 					}
 					// load the object (avoid circularity as dicts can hold references too...)
 					pdfObj.Load(br, false);
