@@ -121,9 +121,10 @@ namespace C1.PdfImport
         {
             if (IsEmpty)
             {
+                LoadHeader();
                 _binReader = _page.GetContent();
             }
-            return RunLoop(_binReader, timeOut);
+            return IsFullyLoaded = RunLoop(_binReader, timeOut);
         }
         public void LoadAnnotations()
         {
@@ -873,10 +874,11 @@ namespace C1.PdfImport
                     path[2].Y > path[1].Y)
             {
                 // draw rectangle separately
-                if (!_renderTransform.IsIdentity)
+                var transform = _gState.Matrix.Multiply(_renderTransform);
+                if (!transform.IsIdentity)
                 {
-                    _pageRender.Transform = new Matrix(_renderTransform.M11, _renderTransform.M12, _renderTransform.M21, _renderTransform.M22, 
-                        _renderTransform.OffsetX + _pageRender.XOffset, _renderTransform.OffsetY + _pageRender.YOffset);
+                    _pageRender.Transform = new Matrix(transform.M11, transform.M12, transform.M21, transform.M22, 
+                        transform.OffsetX + _pageRender.XOffset, transform.OffsetY + _pageRender.YOffset);
                 }
 
                 Rect rect;
