@@ -42,11 +42,19 @@ namespace PdfImportExample
 
         public void DrawText(string text, C1.Win.Interop.Point point, string fontName, double fontSize, bool bold, bool italic, Color fontColor)
         {
-            using (var font = CreateFont(fontName, fontSize, bold, italic))
+            // drawn at 100 points and scaled down: Mono's GDI+ rounds the ascent of a small font to whole pixels
+            var scale = (float)(fontSize / MeasureSize);
+            using (var font = CreateFont(fontName, MeasureSize, bold, italic))
             using (var brush = new SolidBrush(fontColor))
             {
                 ApplyTransform();
-                _graphics.DrawString(text, font, brush, (float)point.X, (float)point.Y, StringFormat.GenericTypographic);
+                _graphics.TranslateTransform((float)point.X, (float)point.Y);
+                _graphics.ScaleTransform(scale, scale);
+                // the library puts the baseline one em below the point; DrawString puts it the font's ascent below
+                var family = font.FontFamily;
+                var em = (float)(MeasureSize * PixelsPerPoint);
+                var ascent = em * family.GetCellAscent(font.Style) / family.GetEmHeight(font.Style);
+                _graphics.DrawString(text, font, brush, 0, em - ascent, StringFormat.GenericTypographic);
             }
         }
 
@@ -86,8 +94,15 @@ namespace PdfImportExample
         public void PushClippingPath(Rect rect)
         {
             _clips.Push(_graphics.Save());
+            // set in page pixels: Mono's GDI+ loses a clip intersected with another under a flipping transform
             ApplyTransform();
-            _graphics.SetClip(ToRectangleF(rect), CombineMode.Intersect);
+            using (var path = new GraphicsPath())
+            {
+                path.AddRectangle(ToRectangleF(rect));
+                path.Transform(_graphics.Transform);
+                _graphics.ResetTransform();
+                _graphics.SetClip(path, CombineMode.Intersect);
+            }
         }
 
         public void PopClippingPath()
@@ -102,7 +117,7 @@ namespace PdfImportExample
         {
             // in thousandths of the font size, as glyph widths are given: measured at 100 points, times 10
             _graphics.ResetTransform();
-            using (var font = CreateFont(fontName, 100, bold, italic))
+            using (var font = CreateFont(fontName, MeasureSize, bold, italic))
             {
                 var size = _graphics.MeasureString(text, font, PointF.Empty, StringFormat.GenericTypographic);
                 return (int)Math.Round(size.Width / PixelsPerPoint * 10);
@@ -116,6 +131,8 @@ namespace PdfImportExample
         }
 
         const double PixelsPerPoint = 96.0 / 72;
+
+        const float MeasureSize = 100;
 
         void ApplyTransform()
         {
