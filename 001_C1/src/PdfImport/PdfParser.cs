@@ -1053,6 +1053,7 @@ namespace C1.PdfImport
 		#region Dictionary
 		public static Dictionary<string, bool> Operators
 		{
+			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			get
 			{
 				if (_ops == null)
