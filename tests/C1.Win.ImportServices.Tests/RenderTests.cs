@@ -9,7 +9,8 @@ public class RenderTests
     internal static string Data(string name) => Path.Combine("Data", "Render", name);
 
     // page.pdf, 400 x 300 points (533 x 400 pixels): bold blue text, italic text, a red filled and a blue stroked
-    // rectangle, a yellow fill inside two nested clips, a cyan fill inside the outer one, and a form XObject moved by cm
+    // rectangle, a yellow fill inside two nested clips, a cyan fill inside the outer one, a form XObject moved by cm,
+    // an image XObject and an inline image
     static readonly string[] PageCalls =
     {
         "FillRectangle 27,80 107x53 FFFF0000",
@@ -25,6 +26,8 @@ public class RenderTests
         "FillRectangle 27,267 80x80 FFFF00FF",
         "DrawRectangle 120,267 80x80 FF000000 w2",
         "DrawText Form Arial bold 10 27,240 FF000000",
+        "DrawImage 400,320 53x53",
+        "DrawImage 467,320 53x53",
     };
 
     [Fact]
@@ -51,5 +54,59 @@ public class RenderTests
         }
         Assert.True(slices > 1);
         Assert.Equal(PageCalls, recorder.Calls.Select(c => c.ToString()));
+    }
+
+    static string[] Calls(string file, int page)
+    {
+        return RenderRecorder.Render(Data(file), page).Calls.Select(c => c.ToString()).ToArray();
+    }
+
+    [Fact]
+    public void ColourSpacesAndFunctionsGiveTheColours()
+    {
+        Assert.Equal(new[]
+        {
+            "FillRectangle 13,13 27x27 FF7F7F7F",       // 0.5 g
+            "FillRectangle 53,13 27x27 FFFF0000",       // 1 0 0 rg
+            "FillRectangle 93,13 27x27 FFFF2D16",       // 0 1 1 0 k
+            "FillRectangle 133,13 27x27 FFFF0000",      // Separation over DeviceCMYK, type 2 function (C1 = 0 1 1 0), tint 1
+            "FillRectangle 173,13 27x27 FFFF7F7F",      // the same, tint 0.5
+            "FillRectangle 213,13 27x27 FF0000FF",      // CalRGB 0 0 1
+            "FillRectangle 253,13 27x27 FFFF0000",      // Separation, sampled (type 0) function, tint 1
+            "DrawRectangle 293,13 27x27 FFFF0000 w4",   // stroked in the type 2 Separation
+        }, Calls("rules.pdf", 0));
+    }
+
+    [Fact]
+    public void RestoresTheGraphicsStateAtQAndAfterAForm()
+    {
+        Assert.Equal(new[]
+        {
+            // q 5 w, green, scaled by 2 ... Q
+            "DrawRectangle 13,53 27x27 FF00FF00 w5", "FillRectangle 13,53 27x27 FF00FF00",
+            // back to 2 w, red fill, blue stroke
+            "DrawRectangle 13,13 27x27 FF0000FF w2", "FillRectangle 13,13 27x27 FFFF0000",
+            // q /GS1 gs (/LW 7 /ca 0.5) ... Q, then back
+            "DrawRectangle 53,13 27x27 FF0000FF w7", "FillRectangle 53,13 27x27 7FFF0000",
+            "DrawRectangle 93,13 27x27 FF0000FF w2", "FillRectangle 93,13 27x27 FFFF0000",
+            // q blue q yellow Q fill Q fill
+            "FillRectangle 133,13 27x27 FF0000FF", "FillRectangle 173,13 27x27 FFFF0000",
+            // a form that sets blue, then the page's red again
+            "FillRectangle 213,13 27x27 FF0000FF", "FillRectangle 253,13 27x27 FFFF0000",
+        }, Calls("rules.pdf", 1));
+    }
+
+    [Fact]
+    public void PopsEachClipWhereItsStateEnds()
+    {
+        Assert.Equal(new[]
+        {
+            // two clips in one q ... Q: both popped at Q
+            "PushClippingPath 13,13 133x133", "PushClippingPath 27,27 107x107", "FillRectangle 0,-107 267x267 FF0000FF",
+            "PopClippingPath", "PopClippingPath",
+            // a clip, then a form (moved by its /Matrix) that clips again: the form's clip is popped when the form ends
+            "PushClippingPath 0,93 67x67", "PushClippingPath 40,67 53x53", "FillRectangle 27,53 80x80 FF00FF00", "PopClippingPath",
+            "FillRectangle 0,-107 267x267 FF00FF00", "PopClippingPath",
+        }, Calls("rules.pdf", 2));
     }
 }

@@ -63,6 +63,8 @@ namespace C1.PdfImport
                 }
                 this.C1 = c1;
             }
+            // without /Range, one output for each value of C0
+            NumOutputs = c0.Length;
         }
 
         /// <summary>

@@ -354,6 +354,10 @@ namespace C1.PdfImport
                     data = ASCII85Decode(ms);
                 }
             }
+            else if (filter == "/AHx" || filter == "/ASCIIHexDecode")
+            {
+                data = ASCIIHexDecode(data);
+            }
             else if (filter == "/CCITTFaxDecode" || filter == "/CCF")
             {
                 //Bitmaps
@@ -994,7 +998,7 @@ namespace C1.PdfImport
                 if (prevLine == null)
                     prevLine = new Byte[curLine.Length];
 
-                var bpp = colors*bitsPerComponent/8;
+                var bpp = (Int32)Math.Ceiling(colors * bitsPerComponent / 8D);
                 for (var i = 0; i < bpp; i++)
                 {
                     curLine[i] += prevLine[i];
