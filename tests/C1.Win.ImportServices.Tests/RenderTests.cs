@@ -10,7 +10,7 @@ public class RenderTests
 
     // page.pdf, 400 x 300 points (533 x 400 pixels): bold blue text, italic text, a red filled and a blue stroked
     // rectangle, a yellow fill inside two nested clips, a cyan fill inside the outer one, a form XObject moved by cm,
-    // an image XObject and an inline image
+    // an image XObject, an inline RGB and an inline CMYK image
     static readonly string[] PageCalls =
     {
         "FillRectangle 27,80 107x53 FFFF0000",
@@ -28,6 +28,7 @@ public class RenderTests
         "DrawText Form Arial bold 10 27,240 FF000000",
         "DrawImage 400,320 53x53",
         "DrawImage 467,320 53x53",
+        "DrawImage 400,253 53x53",
     };
 
     [Fact]

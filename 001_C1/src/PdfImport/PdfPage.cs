@@ -675,6 +675,8 @@ namespace C1.PdfImport
                 {
                     if (((string)cs).EndsWith("RGB"))
                         comp = 3;
+                    else if (((string)cs).EndsWith("CMYK"))
+                        comp = 4;
                 }
                 if (w < 0 || h < 0 || bc < 0)
                     PdfParser.Throw("Invalid inline image size");
