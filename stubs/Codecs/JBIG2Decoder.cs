@@ -1,6 +1,8 @@
 // Stand-in for org.jpedal.jbig2.JBIG2Decoder, an outside JBIG2 decoder that cannot be had. It hands the
 // work to package JBig2Decoder.NETStandard and packs its result the way the JBIG2Decode filter delivers
 // it (PDF 1.7, 7.4.7): one bit a pixel, rows padded to whole bytes, 0 = black, 1 = white.
+// Known limit of the package: it does not skip to the end of a segment of known length, so an MMR-coded region
+// whose data goes on after the last row's codes (an EOFB, padding) fails; arithmetic-coded regions decode.
 using JBig2Decoder.NETStandard;
 
 namespace org.jpedal.jbig2
