@@ -39,9 +39,9 @@ namespace PdfImportExample
                         i + 1, box.X, box.Y, box.Width, box.Height, page.Rotate);
                     Console.WriteLine(page.PageText);
 
-                    bool turned = ((int)page.Rotate / 90) % 2 != 0;
-                    int width = (int)Math.Ceiling((turned ? box.Height : box.Width) * PixelsPerPoint);
-                    int height = (int)Math.Ceiling((turned ? box.Width : box.Height) * PixelsPerPoint);
+                    // PageRectangle is already turned by Rotate
+                    int width = (int)Math.Ceiling(box.Width * PixelsPerPoint);
+                    int height = (int)Math.Ceiling(box.Height * PixelsPerPoint);
                     using (var render = new BitmapPageRender(width, height))
                     {
                         new PdfPageElement(page, render).Render();

@@ -61,7 +61,6 @@ namespace C1.PdfImport
 		internal System.Action<object, ParsingErrorEventArgs> ParsingErrorAction;
 
 		static Dictionary<string, bool> _ops;
-		static readonly object _opsLock = new object(); // parsers on other threads must not see a half-filled _ops
 		#endregion
 
 		internal PdfObject Encrypt
@@ -1059,7 +1058,6 @@ namespace C1.PdfImport
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			get
 			{
-				lock (_opsLock)
 				if (_ops == null)
 				{
 					_ops = new Dictionary<string, bool>();
