@@ -21,6 +21,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator
     [ProvideToolWindow(typeof(GeneratorWindow), MultiInstances = false)]
     [Guid(GeneratorWindowPackage.PackageGuidString)]
     [ProvideAutoLoadAttribute("{F1536EF8-92EC-443C-9ED7-FDADF150DA82}")]
+    [ProvideBindingPath]
     public sealed class GeneratorWindowPackage : Package
     {
         /// <summary>
