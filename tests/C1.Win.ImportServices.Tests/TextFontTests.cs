@@ -1,10 +1,11 @@
 using System;
 using System.IO;
 using C1.PdfFont;
+using C1.PdfImport;
 using Xunit;
 using PlatformID = C1.PdfFont.OpenType.PlatformID;
 
-// How embedded fonts name their glyphs: TrueType cmap subtables and CFF charsets and encodings.
+// How embedded fonts name their glyphs: TrueType cmap subtables, CFF charsets and encodings, embedded CMaps.
 // The fonts were made with fontTools; the expected values are what fontTools reads back.
 public class TextFontTests
 {
@@ -31,6 +32,18 @@ public class TextFontTests
         Assert.Equal(0xF020, symbol.FirstCode);
 
         Assert.Null(cmaps.GetCMap(PlatformID.Windows, 10));
+    }
+
+    // type0-embedded-cmap.pdf, third line: a Type0 font whose /Encoding is an embedded CMap (codes <0041>-<005A>
+    // to CIDs 100-125) and whose /ToUnicode misses the codes shown; each code gives its CID, as with Identity-H
+    [Fact]
+    public void AnEmbeddedCMapGivesTheCidOfACodeWithoutToUnicode()
+    {
+        using (var parser = new PdfParser())
+        {
+            parser.Parse(ParseTests.Text("type0-embedded-cmap.pdf"));
+            Assert.Equal("de", parser.Pages[0].PageText.Split(new[] { Environment.NewLine }, StringSplitOptions.None)[2]);
+        }
     }
 
     static ushort[] Glyphs(C1.PdfFont.OpenType.CMap cmap, params int[] codes) => Array.ConvertAll(codes, c => cmap.GetGlyphId(c));

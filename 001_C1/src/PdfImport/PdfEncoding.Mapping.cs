@@ -39,6 +39,8 @@ namespace C1.PdfImport
             else if (stream != null && (stream.GetValue("/CMapName") != null || stream.GetString("/Type") == "/CMap"))
             {
                 this.encodingCMap = ReadCMap(stream);
+                // its codes are read by no code page: a code without /ToUnicode gives its CID, as with Identity
+                this._encoding = null;
                 // a predefined CMap it builds on (usecmap) gives what its own ranges leave open
                 var parent = this.encodingCMap != null && this.encodingCMap.UseCMap != null ? "/" + this.encodingCMap.UseCMap : stream.GetValue("/UseCMap") as string;
                 if (parent != null)
@@ -479,7 +481,7 @@ namespace C1.PdfImport
 
         /// <summary>
         /// A text object for a code: its text from /ToUnicode, else decoded by the encoding; a code neither
-        /// maps keeps its own value as text and is marked as a parse error.
+        /// maps keeps its CID as text and is marked as a parse error.
         /// </summary>
         private CharObjectT CreateCharObject(int cid, byte[] code)
         {
@@ -512,7 +514,7 @@ namespace C1.PdfImport
 
         /// <summary>
         /// The text of a code without /ToUnicode: a simple font's glyph name through the Adobe Glyph List;
-        /// a CMap font's code through the CMap's code page. Otherwise the code's own value (found = false).
+        /// a CMap font's code through the CMap's code page. Otherwise the code's CID (found = false).
         /// </summary>
         private string DecodeCode(byte[] code, out bool found)
         {
@@ -539,7 +541,7 @@ namespace C1.PdfImport
                 }
             }
             found = false;
-            return ((char)ToInt(code)).ToString();
+            return ((char)GetCid(code)).ToString();
         }
 
         /// <summary>

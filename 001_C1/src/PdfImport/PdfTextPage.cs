@@ -161,6 +161,8 @@ namespace C1.PdfImport
                 default:
                     return charObject;
             }
+            // rounded: the page transform's cos and sin are floats, and a box of no width must keep none
+            turned = new Rect(Math.Round(turned.X, 6), Math.Round(turned.Y, 6), Math.Round(turned.Width, 6), Math.Round(turned.Height, 6));
             return new CharObject { BoundingRect = turned, Tc = charObject.Tc };
         }
     }
