@@ -52,7 +52,8 @@ namespace CSJ2K
 
             int width = img.Width, height = img.Height, n = img.NumberOfComponents;
             var samples = img.ToArray();
-            int bytesPerSample = img.MaxBPC > 8 ? 2 : 1;
+            // ToArray packs MaxBPC bits a sample, most significant first, each row padded to whole bytes
+            int bits = img.MaxBPC, stride = (width * n * bits + 7) / 8;
             bool hasAlpha = n == 2 || n >= 4;
             int pixelSize = hasAlpha ? 4 : 3;
             cl = hasAlpha ? 4 : 3;
@@ -63,21 +64,21 @@ namespace CSJ2K
                 var row = new byte[width * pixelSize];
                 for (int x = 0; x < width; x++)
                 {
-                    int s = (y * width + x) * n;
+                    int s = x * n;
                     byte r, g, b, a = 255;
                     if (n < 3)
                     {
-                        r = g = b = Sample(samples, s, bytesPerSample);
+                        r = g = b = Sample(samples, y * stride, s, bits);
                     }
                     else
                     {
-                        r = Sample(samples, s, bytesPerSample);
-                        g = Sample(samples, s + 1, bytesPerSample);
-                        b = Sample(samples, s + 2, bytesPerSample);
+                        r = Sample(samples, y * stride, s, bits);
+                        g = Sample(samples, y * stride, s + 1, bits);
+                        b = Sample(samples, y * stride, s + 2, bits);
                     }
                     if (hasAlpha)
                     {
-                        a = Sample(samples, s + n - 1, bytesPerSample);
+                        a = Sample(samples, y * stride, s + n - 1, bits);
                         row[x * 4] = a;
                         row[x * 4 + 1] = b;
                         row[x * 4 + 2] = g;
@@ -95,10 +96,15 @@ namespace CSJ2K
             return rows;
         }
 
-        static byte Sample(byte[] samples, int index, int bytesPerSample)
+        static byte Sample(byte[] samples, int rowStart, int index, int bits)
         {
-            // wider samples are taken by their most significant byte
-            return samples[index * bytesPerSample];
+            int value = 0;
+            for (int bit = index * bits, end = bit + bits; bit < end; bit++)
+            {
+                value = (value << 1) | ((samples[rowStart + (bit >> 3)] >> (7 - (bit & 7))) & 1);
+            }
+            // scaled to 8 bits: narrower samples stretched over 0..255, wider ones taken by their top 8 bits
+            return (byte)(bits > 8 ? value >> (bits - 8) : value * 255 / ((1 << bits) - 1));
         }
     }
 }

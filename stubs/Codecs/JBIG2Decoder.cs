@@ -1,9 +1,9 @@
 // Stand-in for org.jpedal.jbig2.JBIG2Decoder, an outside JBIG2 decoder that cannot be had. It hands the
-// work to package JBig2Decoder.NETStandard and packs its result the way the JBIG2Decode filter delivers
-// it (PDF 1.7, 7.4.7): one bit a pixel, rows padded to whole bytes, 0 = black, 1 = white.
-// Known limit of the package: it does not skip to the end of a segment of known length, so an MMR-coded region
-// whose data goes on after the last row's codes (an EOFB, padding) fails; arithmetic-coded regions decode.
-using JBig2Decoder.NETStandard;
+// work to package PdfPig.Filters.Jbig2.PdfboxJbig2, whose JBIG2Decode filter delivers what PDF 1.7, 7.4.7
+// asks of it: one bit a pixel, rows padded to whole bytes, 0 = black, 1 = white.
+using System.Collections.Generic;
+using UglyToad.PdfPig.Filters.Jbig2.PdfboxJbig2;
+using UglyToad.PdfPig.Tokens;
 
 namespace org.jpedal.jbig2
 {
@@ -22,27 +22,16 @@ namespace org.jpedal.jbig2
         /// </summary>
         public byte[] decodeJBIG2(byte[] data)
         {
-            var decoder = new JBIG2StreamDecoder();
+            var parameters = new Dictionary<NameToken, IToken>();
             if (GlobalData != null)
             {
-                decoder.SetGlobalData(GlobalData);
+                parameters[NameToken.Create("JBIG2Globals")] = new StreamToken(DictionaryToken.Empty, GlobalData);
             }
-            int width, height;
-            var rgb = decoder.DecodeJBIG2(data, out width, out height);
-            int stride = (width + 7) / 8;
-            var packed = new byte[stride * height];
-            for (int y = 0; y < height; y++)
+            var dictionary = new DictionaryToken(new Dictionary<NameToken, IToken>
             {
-                for (int x = 0; x < width; x++)
-                {
-                    // an RGB pixel: black (0, 0, 0) or white (255, 255, 255)
-                    if (rgb[(y * width + x) * 3] >= 128)
-                    {
-                        packed[y * stride + (x >> 3)] |= (byte)(0x80 >> (x & 7));
-                    }
-                }
-            }
-            return packed;
+                { NameToken.DecodeParms, new DictionaryToken(parameters) },
+            });
+            return new PdfboxJbig2DecodeFilter().Decode(data, dictionary, null, 0).ToArray();
         }
     }
 }

@@ -30,15 +30,16 @@ public class ImageTests
         }
     }
 
-    // 16 x 16: black top left and bottom right, with a 6 x 6 square in the middle the other way round
-    static void AssertBlackAndWhite(RecordedImage image)
+    // 16 x 16: black top left and bottom right, with a 6 x 6 square in the middle the other way round;
+    // 32 x 32: a black frame 8 wide around a white square
+    static void AssertBlackAndWhite(RecordedImage image, int size)
     {
-        Assert.Equal(16, image.Width);
-        for (int y = 0; y < 16; y++)
+        Assert.Equal(size, image.Width);
+        for (int y = 0; y < size; y++)
         {
-            for (int x = 0; x < 16; x++)
+            for (int x = 0; x < size; x++)
             {
-                bool black = (x < 8) == (y < 8) != (x >= 5 && x < 11 && y >= 5 && y < 11);
+                bool black = size == 32 ? x < 8 || x >= 24 || y < 8 || y >= 24 : (x < 8) == (y < 8) != (x >= 5 && x < 11 && y >= 5 && y < 11);
                 Assert.Equal(black ? Black.ToArgb() : White.ToArgb(), image[x, y].ToArgb());
             }
         }
@@ -70,14 +71,18 @@ public class ImageTests
     public void DecodesJpeg2000()
     {
         AssertQuadrants(Images("jpx.pdf").Single(), 0, Red, Green, Blue, White);
+        // 12 bits a sample, packed across bytes: the top 8 bits of what opj_decompress gives
+        AssertQuadrants(Images("jpx-rgb12.pdf").Single(), 0, Color.FromArgb(0x40, 0x3C, 0x3F), Color.FromArgb(0xC0, 0x3C, 0x87),
+            Color.FromArgb(0x40, 0xB4, 0x75), Color.FromArgb(0xC0, 0xB4, 0xBD));
     }
 
     [Theory]
-    [InlineData("ccitt.pdf")]   // G4, from tiff2pdf
-    [InlineData("jbig2.pdf")]   // an embedded JBIG2 stream with an arithmetic-coded generic region
-    public void DecodesBilevelImages(string file)
+    [InlineData("ccitt.pdf", 16)]       // G4, from tiff2pdf
+    [InlineData("jbig2.pdf", 16)]       // an embedded JBIG2 stream with an arithmetic-coded generic region
+    [InlineData("jbig2-mmr.pdf", 32)]   // an MMR-coded generic region, its data padded to a whole byte
+    public void DecodesBilevelImages(string file, int size)
     {
-        AssertBlackAndWhite(Images(file).Single());
+        AssertBlackAndWhite(Images(file).Single(), size);
     }
 
     [Fact]

@@ -62,6 +62,19 @@ public class RenderTests
         return RenderRecorder.Render(Data(file), page).Calls.Select(c => c.ToString()).ToArray();
     }
 
+    // annots.pdf, 300 x 200 points: a /Square annotation, a text-field /Widget and a /Text note, each drawn by
+    // an /AP /N form filling its /Rect (green, blue, red) after the page's own text
+    [Fact]
+    public void DrawsTheAppearanceOfEachAnnotation()
+    {
+        Assert.Equal(new[]
+        {
+            "FillRectangle 27,160 80x80 FF00CC00",
+            "FillRectangle 147,160 80x80 FF0000FF",
+            "FillRectangle 267,160 80x80 FFFF0000",
+        }, Calls("annots.pdf", 0).Skip(1));
+    }
+
     [Fact]
     public void ColourSpacesAndFunctionsGiveTheColours()
     {

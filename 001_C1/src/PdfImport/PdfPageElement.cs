@@ -128,6 +128,13 @@ namespace C1.PdfImport
         }
         public void LoadAnnotations()
         {
+            var annots = PdfObject.AsList(_page.PdfObject.GetValue("/Annots"));
+            if (annots == null)
+                return;
+            foreach (var annot in annots.Select(PdfObject.AsDict).Where(a => a != null))
+            {
+                ProcessAnnotation(annot);
+            }
         }
         private bool RunLoop(BinaryReader reader, TimeSpan timeOut, Func<string, bool> onExectuingCommand = null)
         {
@@ -1546,6 +1553,7 @@ namespace C1.PdfImport
         }
         private void InitialAcroForm(BinaryReader br, Dictionary<string, object> annot)
         {
+            RunLoop(br, TimeSpan.Zero);
         }
 
         private C1.Win.Interop.Size GetSize(Dictionary<string, object> annot)
@@ -1565,9 +1573,11 @@ namespace C1.PdfImport
         }
         private void AddTextStickyNote(BinaryReader br, Dictionary<string, object> annot)
         {
+            RunLoop(br, TimeSpan.Zero);
         }
         private void AddHightlightStickyNote(BinaryReader br, Dictionary<string, object> annot)
         {
+            RunLoop(br, TimeSpan.Zero);
         }
         private void InvokeXObject()
         {
