@@ -62,23 +62,24 @@ namespace CSJ2K
             for (int y = 0; y < height; y++)
             {
                 var row = new byte[width * pixelSize];
+                int rowStart = y * stride;
                 for (int x = 0; x < width; x++)
                 {
                     int s = x * n;
                     byte r, g, b, a = 255;
                     if (n < 3)
                     {
-                        r = g = b = Sample(samples, y * stride, s, bits);
+                        r = g = b = Sample(samples, rowStart, s, bits);
                     }
                     else
                     {
-                        r = Sample(samples, y * stride, s, bits);
-                        g = Sample(samples, y * stride, s + 1, bits);
-                        b = Sample(samples, y * stride, s + 2, bits);
+                        r = Sample(samples, rowStart, s, bits);
+                        g = Sample(samples, rowStart, s + 1, bits);
+                        b = Sample(samples, rowStart, s + 2, bits);
                     }
                     if (hasAlpha)
                     {
-                        a = Sample(samples, y * stride, s + n - 1, bits);
+                        a = Sample(samples, rowStart, s + n - 1, bits);
                         row[x * 4] = a;
                         row[x * 4 + 1] = b;
                         row[x * 4 + 2] = g;

@@ -25,7 +25,7 @@ namespace org.jpedal.jbig2
             var parameters = new Dictionary<NameToken, IToken>();
             if (GlobalData != null)
             {
-                parameters[NameToken.Create("JBIG2Globals")] = new StreamToken(DictionaryToken.Empty, GlobalData);
+                parameters[NameToken.Jbig2Globals] = new StreamToken(DictionaryToken.Empty, GlobalData);
             }
             var dictionary = new DictionaryToken(new Dictionary<NameToken, IToken>
             {
