@@ -120,8 +120,9 @@ class RenderCall
         var s = Name;
         if (Name == "DrawText")
         {
-            // the text is drawn at the font size times the transform's vertical scale
-            s += string.Format(" {0} {1}{2}{3} {4:0.#}", Text, FontName, Bold ? " bold" : "", Italic ? " italic" : "", FontSize * Transform.M22);
+            // the text is drawn at the font size times the transform's vertical scale, in whichever direction it runs
+            s += string.Format(" {0} {1}{2}{3} {4:0.#}", Text, FontName, Bold ? " bold" : "", Italic ? " italic" : "",
+                FontSize * Math.Sqrt(Transform.M21 * Transform.M21 + Transform.M22 * Transform.M22));
         }
         if (Name != "PopClippingPath")
         {

@@ -75,6 +75,20 @@ public class RenderTests
         }, Calls("annots.pdf", 0).Skip(1));
     }
 
+    // turned-text.pdf, 300 x 300 points: Helvetica 16 runs whose text matrices turn them by 0, 90, 180 and 270 degrees;
+    // each drawn at 16 points from the top-left corner of its own glyph box
+    [Fact]
+    public void DrawsATurnedRunAtItsSizeAndCorner()
+    {
+        Assert.Equal(new[]
+        {
+            "DrawText Right 0 Arial 16 53,179 FF000000",
+            "DrawText Up 90 Arial 16 179,187 FF000000",
+            "DrawText Left 180 Arial 16 347,221 FF000000",
+            "DrawText Down 270 Arial 16 221,213 FF000000",
+        }, Calls("turned-text.pdf", 0));
+    }
+
     [Fact]
     public void ColourSpacesAndFunctionsGiveTheColours()
     {

@@ -1192,11 +1192,10 @@ namespace C1.PdfImport
             _tState.GetFontProperties(out fontName, out radio, out boldFont, out italicFont);
             radio = 1.0;
             var penColor = charObjects[0].Fill;
-            var r = charObjects[0].BoundingRect;
             var tmpMatrix = charObjects[0].TransformMatrix.Multiply(_renderTransform);
-            _pageRender.Transform = new Matrix(tmpMatrix.M11 / PlatformIndependent.DPI, tmpMatrix.M12,
-                tmpMatrix.M21, tmpMatrix.M22 / PlatformIndependent.DPI,
-                r.X + _pageRender.XOffset, r.Y + _pageRender.YOffset);
+            _pageRender.Transform = new Matrix(tmpMatrix.M11 / PlatformIndependent.DPI, tmpMatrix.M12 / PlatformIndependent.DPI,
+                tmpMatrix.M21 / PlatformIndependent.DPI, tmpMatrix.M22 / PlatformIndependent.DPI,
+                tmpMatrix.OffsetX + _pageRender.XOffset, tmpMatrix.OffsetY + _pageRender.YOffset);
             try
             {
                 _pageRender.DrawText(textStr.ToString(), ZeroRect.Location, fontName, radio, boldFont, italicFont, penColor);

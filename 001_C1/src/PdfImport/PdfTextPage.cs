@@ -19,8 +19,8 @@ namespace C1.PdfImport
     /// joined by Environment.NewLine; lines without text are left out.
     /// Add after Finish starts a new page text: each rendering of the page adds its characters again,
     /// and the latest one replaces the earlier.
-    /// On a page turned by /Rotate the boxes are turned back first, so the lines are read as they run
-    /// on the unturned page.
+    /// Characters turned by /Rotate or by their own matrix have their boxes turned back first, so the
+    /// lines are read as they run; each direction gives lines of its own.
     /// </remarks>
     internal class PdfTextPage
     {
@@ -80,26 +80,29 @@ namespace C1.PdfImport
             {
                 return;
             }
-            // each character with its box on the unturned page (a stand-in holding that box where the page turns)
-            var upright = this.charObjects.Select(c => Tuple.Create(c, Upright(c))).ToList();
             var lines = new List<List<Tuple<CharObject, CharObject>>>();
             List<Tuple<CharObject, CharObject>> line = null;
             double bottom = 0;
-            foreach (var item in upright.OrderBy(c => c.Item2.BoundingRect.Y + c.Item2.BoundingRect.Height / 2))
+            // characters of one direction at a time, each with its box turned upright (a stand-in holding that box where it turns)
+            foreach (var direction in this.charObjects.GroupBy(Turn))
             {
-                var rect = item.Item2.BoundingRect;
-                double center = rect.Y + rect.Height / 2;
-                if (line == null || center > bottom)
+                line = null;
+                foreach (var item in direction.Select(c => Tuple.Create(c, Upright(c, direction.Key))).OrderBy(c => c.Item2.BoundingRect.Y + c.Item2.BoundingRect.Height / 2))
                 {
-                    line = new List<Tuple<CharObject, CharObject>>();
-                    lines.Add(line);
-                    bottom = rect.Y + rect.Height;
+                    var rect = item.Item2.BoundingRect;
+                    double center = rect.Y + rect.Height / 2;
+                    if (line == null || center > bottom)
+                    {
+                        line = new List<Tuple<CharObject, CharObject>>();
+                        lines.Add(line);
+                        bottom = rect.Y + rect.Height;
+                    }
+                    else
+                    {
+                        bottom = Math.Max(bottom, rect.Y + rect.Height);
+                    }
+                    line.Add(item);
                 }
-                else
-                {
-                    bottom = Math.Max(bottom, rect.Y + rect.Height);
-                }
-                line.Add(item);
             }
 
             var ordered = new List<CharObject>(this.charObjects.Count);
@@ -140,14 +143,25 @@ namespace C1.PdfImport
         }
 
         /// <summary>
-        /// The character itself on an unturned page; else a stand-in with its box turned back by Rotate
+        /// The clockwise turn in degrees by which a character runs in device space: the page's Rotate less
+        /// the quarter turn (counter-clockwise in user space) of the character's own TransformMatrix.
+        /// </summary>
+        private int Turn(CharObject charObject)
+        {
+            var m = charObject.TransformMatrix;
+            var own = (int)Math.Round(Math.Atan2(m.M12, m.M11) * 2 / Math.PI) * 90;
+            return (((int)this.Rotate - own) % 360 + 720) % 360;
+        }
+
+        /// <summary>
+        /// The character itself when it runs unturned; else a stand-in with its box turned back by turn
         /// (and its character spacing), so that lines run along x and follow each other down y.
         /// </summary>
-        private CharObject Upright(CharObject charObject)
+        private CharObject Upright(CharObject charObject, int turn)
         {
             var r = charObject.BoundingRect;
             Rect turned;
-            switch (((int)this.Rotate % 360 + 360) % 360)
+            switch (turn)
             {
                 case 90:
                     turned = new Rect(r.Y, -r.Right, r.Height, r.Width);
