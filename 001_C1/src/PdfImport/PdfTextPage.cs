@@ -81,12 +81,11 @@ namespace C1.PdfImport
                 return;
             }
             var lines = new List<List<Tuple<CharObject, CharObject>>>();
-            List<Tuple<CharObject, CharObject>> line = null;
-            double bottom = 0;
             // characters of one direction at a time, each with its box turned upright (a stand-in holding that box where it turns)
             foreach (var direction in this.charObjects.GroupBy(Turn))
             {
-                line = null;
+                List<Tuple<CharObject, CharObject>> line = null;
+                double bottom = 0;
                 foreach (var item in direction.Select(c => Tuple.Create(c, Upright(c, direction.Key))).OrderBy(c => c.Item2.BoundingRect.Y + c.Item2.BoundingRect.Height / 2))
                 {
                     var rect = item.Item2.BoundingRect;
