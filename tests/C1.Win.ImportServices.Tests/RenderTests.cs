@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using C1.PdfImport;
@@ -103,6 +104,46 @@ public class RenderTests
             "FillRectangle 253,13 27x27 FFFF0000",      // Separation, sampled (type 0) function, tint 1
             "DrawRectangle 293,13 27x27 FFFF0000 w4",   // stroked in the type 2 Separation
         }, Calls("rules.pdf", 0));
+    }
+
+    static Dictionary<string, object> Dict(params object[] pairs)
+    {
+        var dict = new Dictionary<string, object>();
+        for (int i = 0; i < pairs.Length; i += 2)
+        {
+            dict[(string)pairs[i]] = pairs[i + 1];
+        }
+        return dict;
+    }
+
+    static List<object> List(params object[] items) => items.ToList();
+
+    // Functions as the parser hands them over, numbers as tokens
+    [Fact]
+    public void FunctionsGiveTheirOutputs()
+    {
+        // sampled, two inputs over a 3 x 2 table of 50 x + 100 y: every sample of the table is read, and each
+        // step of the interpolation weights the difference between two neighbouring samples
+        var sampled = (FunctionType0)PdfFunction.getFunction(Dict("/FunctionType", "0", "/Domain", List("0", "1", "0", "1"),
+            "/Range", List("0", "255"), "/Size", List("3", "2"), "/BitsPerSample", "8"));
+        sampled.readSamples(new byte[] { 0, 50, 100, 100, 150, 200 });
+        Assert.Equal(200, sampled.calculate(new double[] { 1, 1 })[0], 6);
+        Assert.Equal(125, sampled.calculate(new double[] { 0.75, 0.5 })[0], 6);
+
+        // stitching, with its functions written inline
+        var stitched = PdfFunction.getFunction(Dict("/FunctionType", "3", "/Domain", List("0", "1"), "/Range", List("0", "1"),
+            "/Bounds", List("0.5"), "/Encode", List("0", "1", "0", "1"), "/Functions", List(
+                Dict("/FunctionType", "2", "/Domain", List("0", "1"), "/C0", List("0.2"), "/C1", List("0.4"), "/N", "1"),
+                Dict("/FunctionType", "2", "/Domain", List("0", "1"), "/C0", List("1"), "/C1", List("0"), "/N", "1"))));
+        Assert.Equal(0.3, stitched.calculate(new double[] { 0.25 })[0], 6);
+        Assert.Equal(0.25, stitched.calculate(new double[] { 0.875 })[0], 6);
+
+        // inputs and outputs at an offset in longer buffers: only the function's own entries are clipped
+        var exponential = PdfFunction.getFunction(Dict("/FunctionType", "2", "/Domain", List("0", "1"), "/Range", List("0", "1"),
+            "/C0", List("0"), "/C1", List("1"), "/N", "1"));
+        var outputs = new double[] { 7, 0, 7 };
+        exponential.calculate(new double[] { 9, 0.25 }, 1, outputs, 1);
+        Assert.Equal(new double[] { 7, 0.25, 7 }, outputs);
     }
 
     [Fact]

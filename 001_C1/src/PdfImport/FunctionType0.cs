@@ -134,7 +134,7 @@ namespace C1.PdfImport
                     outputs[i + outputOffset] = multicubicInterpolate(encoded, i);
                 }
             }
-            for (int i = 0; i < outputs.Length; i++)
+            for (int i = 0; i < NumOutputs; i++)
             {
                 outputs[i + outputOffset] = interpolate(outputs[i + outputOffset], 0, (float)Math.Pow(2, BitsPerSample) - 1, getDecode(2 * i), getDecode(2 * i + 1));
             }
@@ -291,45 +291,42 @@ namespace C1.PdfImport
             int[][] tmp = RectangularArrays.ReturnRectangularIntArray(total, NumOutputs);
             
             // now read in the samples
-            for (int i = 0; i < NumInputs; i++)
+            for (int j = 0; j < total; j++)
             {
-                for (int j = 0; j < getSize(i); j++)
+                for (int k = 0; k < NumOutputs; k++)
                 {
-                    for (int k = 0; k < NumOutputs; k++)
+                    int val = 0;
+                    int b = BitsPerSample;
+                    if (index >= buf.Length || sampleIndex >= total)
                     {
-                        int val = 0;
-                        int b = BitsPerSample;
-                        if (index >= buf.Length || sampleIndex >= total)
-                        {
-                            throw new PdfParserException("Sample data too short for function type 0!");
-                        }
-                        byte d = buf[index];
-                        while (b > 0)
-                        {
-                            int n = (d >> 7 - datum) & 0x01;
-                            
-                            val |= (n << (b - 1));
-                            
-                            // inc the datum to read
-                            if (++datum == 8)
-                            {
-                                datum = 0;
-                                index++;
-                                if (b > 1)
-                                {
-                                    if (index >= buf.Length)
-                                    {
-                                        throw new PdfParserException("Sample data too short for function type 0!");
-                                    }
-                                    d = buf[index];
-                                }
-                            }
-                            b--;
-                        }
-                        tmp[sampleIndex][k] = val;
+                        throw new PdfParserException("Sample data too short for function type 0!");
                     }
-                    sampleIndex++;
+                    byte d = buf[index];
+                    while (b > 0)
+                    {
+                        int n = (d >> 7 - datum) & 0x01;
+                        
+                        val |= (n << (b - 1));
+                        
+                        // inc the datum to read
+                        if (++datum == 8)
+                        {
+                            datum = 0;
+                            index++;
+                            if (b > 1)
+                            {
+                                if (index >= buf.Length)
+                                {
+                                    throw new PdfParserException("Sample data too short for function type 0!");
+                                }
+                                d = buf[index];
+                            }
+                        }
+                        b--;
+                    }
+                    tmp[sampleIndex][k] = val;
                 }
+                sampleIndex++;
             }
             Samples = tmp;
         }
@@ -371,7 +368,7 @@ namespace C1.PdfImport
                 // -- get the value using this svector, subtract off the previous o, times the weighting, add to output
                 double current = getSample(encoded, svectormap, od);
                 output = output + (expfrac[bestbit] * (current - lasto));
-                lasto = output;
+                lasto = current;
                 
                 // -- clear the value, so we dont use it again
                 expfrac[bestbit] = -1;

@@ -56,6 +56,10 @@ namespace C1.PdfImport
                                 func.readSamples((functionsArr[i] as PdfObject).GetStreamData());
                             }
                         }
+                        else if (functionsArr[i] is Dictionary<string, object>)
+                        {
+                            functions[i] = PdfFunction.getFunction(functionsArr[i] as Dictionary<string, object>);
+                        }
                     }
                 }
                 else if (functionsObj is PdfObject)
