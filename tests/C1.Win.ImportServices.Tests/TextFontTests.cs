@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using C1.PdfFont;
 using C1.PdfImport;
@@ -68,5 +69,62 @@ public class TextFontTests
             var parts = code.Split('=');
             Assert.Equal(parts[1] == "" ? null : parts[1], font.GetGlyphName(ushort.Parse(parts[0])));
         }
+    }
+
+    // A PDF encoding names the glyph an embedded CFF font is searched for (as Type1 does); charset2.cff holds
+    // the standard strings, so daggerdbl is glyph 113 and tilde glyph 127.
+    [Fact]
+    public void PdfEncodingNamesFindTheGlyphsOfACffFont()
+    {
+        var font = new CFFTypeSourceParser(Font("charset2.cff"));
+        Assert.Equal(113, font.GetGlyphId(new WinAnsiEncoding().names[135]));
+        Assert.Equal(113, font.GetGlyphId(new StandardEncoding().names[179]));
+        Assert.Equal(127, font.GetGlyphId(new WinAnsiEncoding().names[152]));
+        Assert.Equal(127, font.GetGlyphId(new StandardEncoding().names[196]));
+    }
+
+    // Type 2 charstrings after "0 0 rmoveto": hflex, hflex1 and flex1 (along x, then along y) end level with
+    // their start; lead byte 255 starts a 16.16 fixed number (100.0, then 50.75, which the path rounds to 51).
+    [Theory]
+    [InlineData("10 20 5 10 10 20 10 hflex", 80, 0)]
+    [InlineData("10 3 20 4 10 10 20 -2 10 hflex1", 80, 0)]
+    [InlineData("10 3 20 4 10 0 10 0 20 -2 15 flex1", 85, 0)]
+    [InlineData("3 10 4 20 0 10 0 10 -2 20 15 flex1", 0, 85)]
+    [InlineData("ff00640000 ff0032c000 rmoveto", 100, 51)]
+    public void CharstringsEndWhereTheirOperatorsSay(string program, double x, double y)
+    {
+        var operators = new Dictionary<string, byte[]>
+        {
+            { "rmoveto", new byte[] { 21 } }, { "endchar", new byte[] { 14 } },
+            { "hflex", new byte[] { 12, 34 } }, { "hflex1", new byte[] { 12, 36 } }, { "flex1", new byte[] { 12, 37 } },
+        };
+        var bytes = new List<byte>();
+        foreach (var token in ("0 0 rmoveto " + program + " endchar").Split(' '))
+        {
+            int number;
+            if (int.TryParse(token, out number))
+                bytes.Add((byte)(number + 139));
+            else if (operators.ContainsKey(token))
+                bytes.AddRange(operators[token]);
+            else
+                for (int i = 0; i < token.Length; i += 2)
+                    bytes.Add(Convert.ToByte(token.Substring(i, 2), 16));
+        }
+        var charString = new C1.PdfFont.OpenType.CharString(null, null, null);
+        charString.Parser(bytes.ToArray());
+        Assert.Equal(new[] { x, y }, new[] { charString.CurrentPoint.X, charString.CurrentPoint.Y });
+    }
+
+    // A decimal written and read little-endian (the writer and reader made without the big-endian flag) has
+    // BinaryWriter's 16 bytes.
+    [Fact]
+    public void LittleEndianWriterAndReaderKeepADecimal()
+    {
+        var expected = new MemoryStream();
+        new BinaryWriter(expected).Write(-12345.678m);
+        var written = new MemoryStream();
+        new CSJ2K.Util.EndianBinaryWriter(written).Write(-12345.678m);
+        Assert.Equal(expected.ToArray(), written.ToArray());
+        Assert.Equal(-12345.678m, new CSJ2K.Util.EndianBinaryReader(new MemoryStream(expected.ToArray())).ReadDecimal());
     }
 }

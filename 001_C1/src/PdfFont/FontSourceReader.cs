@@ -312,7 +312,7 @@ namespace C1.PdfFont
                 var d1 = (b1 << 8) | b2;
                 var d2 = (b3 << 8) | b4;
 
-                return (d1 / d2);
+                return ((short)d1 + d2 / 65536.0);
             }
 
             // Any other lead byte returns null without consuming more data. This includes 30 when

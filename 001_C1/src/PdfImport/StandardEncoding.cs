@@ -59,7 +59,7 @@ namespace C1.PdfImport
 			this.names[175] = "fl";
 			this.names[177] = "endash";
 			this.names[178] = "dagger";
-			this.names[180] = "middot";
+			this.names[180] = "periodcentered";
 			this.names[182] = "paragraph";
 			this.names[183] = "bullet";
 			this.names[184] = "quotesinglbase";
@@ -74,7 +74,7 @@ namespace C1.PdfImport
 			this.names[193] = "grave";
 			this.names[194] = "acute";
 			this.names[195] = "circumflex";
-			this.names[196] = "ilde";
+			this.names[196] = "tilde";
 			this.names[197] = "macron";
 			this.names[198] = "breve";
 			this.names[199] = "dotaccent";

@@ -68,7 +68,7 @@ namespace C1.PdfImport
 			this.names[149] = "bullet";
 			this.names[150] = "endash";
 			this.names[151] = "emdash";
-			this.names[152] = "ilde";
+			this.names[152] = "tilde";
 			this.names[153] = "trademark";
 			this.names[154] = "scaron";
 			this.names[155] = "guilsinglright";
@@ -96,7 +96,7 @@ namespace C1.PdfImport
 			this.names[180] = "acute";
 			this.names[181] = "mu";
 			this.names[182] = "paragraph";
-			this.names[183] = "middot";
+			this.names[183] = "periodcentered";
 			this.names[184] = "cedilla";
 			this.names[185] = "onesuperior";
 			this.names[186] = "ordmasculine";

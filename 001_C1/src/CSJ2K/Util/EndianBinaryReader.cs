@@ -63,12 +63,11 @@ namespace CSJ2K.Util
             }
 
             byte[] data = base.ReadBytes(16);
-            System.Array.Reverse(data);
             return new decimal(new int[] {
-	            BitConverter.ToInt32(data, 12),
-	            BitConverter.ToInt32(data, 8),
+	            BitConverter.ToInt32(data, 0),
 	            BitConverter.ToInt32(data, 4),
-	            BitConverter.ToInt32(data, 0)});
+	            BitConverter.ToInt32(data, 8),
+	            BitConverter.ToInt32(data, 12)});
         }
 
         public override double ReadDouble()

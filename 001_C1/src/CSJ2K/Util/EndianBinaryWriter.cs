@@ -54,7 +54,7 @@ namespace CSJ2K.Util
                 throw new System.NotImplementedException();
             }
 
-            base.Write(BitConverter.GetBytes((int)value));
+            base.Write(value);
         
         }
 

@@ -25,13 +25,16 @@ namespace C1.PdfFont.OpenType
             }
             CharStringOperatorType charStringOperatorType = (CharStringOperatorType)int.Parse(strCharStringOperatorType);
             CharStringOperator charStringOperator;
-            if (!charStringOperators.TryGetValue(charStringOperatorType, out charStringOperator))
+            lock (charStringOperators)
             {
-                charStringOperator = CreateInstance(charStringOperatorType);
-
-                if (charStringOperator != null)
+                if (!charStringOperators.TryGetValue(charStringOperatorType, out charStringOperator))
                 {
-                    charStringOperators[charStringOperatorType] = charStringOperator;
+                    charStringOperator = CreateInstance(charStringOperatorType);
+
+                    if (charStringOperator != null)
+                    {
+                        charStringOperators[charStringOperatorType] = charStringOperator;
+                    }
                 }
             }
             int count;
@@ -232,7 +235,7 @@ namespace C1.PdfFont.OpenType
         public override void Read(CharString charString)
         {
             double a = charString.Operands.GetLastAsDouble();
-            double b = charString.Operands.GetFirstAsDouble();
+            double b = charString.Operands.GetLastAsDouble();
             charString.Operands.AddLast(b / a);
         }
     }
@@ -476,8 +479,8 @@ namespace C1.PdfFont.OpenType
 
             int dx = dxa + dxb + dxc + dxd + dxe;
             int dy = dya + dyb + dyc + dyd + dye;
-            int dyy = 0;
-            int dxx = 0;
+            int dyy = -dy;
+            int dxx = -dx;
             if (Math.Abs(dx) > Math.Abs(dy))
             {
                 dxx = d6;
@@ -505,7 +508,7 @@ namespace C1.PdfFont.OpenType
             int dxf = charString.Operands.GetFirstAsInt();
             charString.Operands.Clear();
             CurveTo(charString, dxa, 0, dxb, dyb, dxc, 0);
-            CurveTo(charString, dxd, 0, dxe, 0, dxf, 0);
+            CurveTo(charString, dxd, 0, dxe, -dyb, dxf, 0);
 
         }
     }
@@ -525,7 +528,7 @@ namespace C1.PdfFont.OpenType
             int dxf = charString.Operands.GetFirstAsInt();
             charString.Operands.Clear();
             CurveTo(charString, dxa, dya, dxb, dyb, dxc, 0);
-            CurveTo(charString, dxd, 0, dxe, dye, dxf, 0);
+            CurveTo(charString, dxd, 0, dxe, dye, dxf, -(dya + dyb + dye));
         }
     }
 
