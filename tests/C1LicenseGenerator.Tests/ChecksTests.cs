@@ -17,6 +17,7 @@ public class ChecksTests
     [InlineData("UwpCs/UwpCs.csproj", true, "UwpCsNs.MainApp")]
     [InlineData("Wpf/Wpf.csproj", true, "WpfRoot")]
     [InlineData("UwpCs/UwpCs.csproj", false, "UwpCs")]
+    [InlineData("UwpDoc/UwpDoc.csproj", true, "UwpDocNs.App")]
     public void AppNameComesFromAppClassOrProject(string project, bool isXuni, string expected)
     {
         Assert.Equal(expected, XmlOps.GetAppName(Data(project), isXuni));

@@ -62,6 +62,13 @@ public class LicenseFileTests : IDisposable
         Assert.Equal(new[] { "Ev=KEY" }, WriteKey("E", "KEY"));
     }
 
+    [Fact]
+    public void EmbedPathNamesTheLicensesFile()
+    {
+        string json = Path.Combine(_dir, "my app", "project.json"), licenses = Path.Combine(_dir, "my lib", "GCDTLicenses.xml");
+        Assert.Equal(Path.Combine("..", "my lib", "GCDTLicenses.xml"), Misc.GetRelativePath(json, licenses));
+    }
+
     static readonly string[] Trimmed =
     {
         "C1.Win.Alpha.AlphaControl, C1.Win.Alpha",

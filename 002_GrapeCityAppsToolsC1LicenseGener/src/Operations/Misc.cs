@@ -333,10 +333,10 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
                 Uri pathUri1 = new Uri(path1);
                 Uri pathUri2 = new Uri(path2);
 
-                // Gives path2 relative to path1. If either path is not a valid absolute URI, path2
-                // is returned unchanged.
+                // Gives path2 relative to path1, unescaped and with the system's separators. If
+                // either path is not a valid absolute URI, path2 is returned unchanged.
                 Uri relativeUri = pathUri1.MakeRelativeUri(pathUri2);
-                return relativeUri.OriginalString;
+                return Uri.UnescapeDataString(relativeUri.OriginalString).Replace('/', Path.DirectorySeparatorChar);
             }
             catch
             {
@@ -402,7 +402,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
                 if (!IsUsageDataUpdatable(out logPath))
                     return;
 
-                Process cmdProcess = new Process();
+                using Process cmdProcess = new Process();
                 ProcessStartInfo cmdStartInfo = new ProcessStartInfo();
                 cmdStartInfo.CreateNoWindow = true;
 
@@ -427,15 +427,14 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
         }
 
         /// <summary>
-        /// Succeeds only when the Logger value names a file that exists. The registry key is not
-        /// disposed.
+        /// Succeeds only when the Logger value names a file that exists.
         /// </summary>
         internal static bool IsUsageDataUpdatable(out string logPath)
         {
             logPath = "";
             try
             {
-                RegistryKey c1knLict = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ComponentOne");
+                using RegistryKey c1knLict = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ComponentOne");
                 if (c1knLict == null)
                     return false;
 

@@ -13,7 +13,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
         {
             proxyUrl = "";
             proxyPort = 0;
-            RegistryKey internetSettings = Registry.CurrentUser.OpenSubKey(INTERNETSETTINGSREG, false);
+            using RegistryKey internetSettings = Registry.CurrentUser.OpenSubKey(INTERNETSETTINGSREG, false);
             if (internetSettings == null)
                 return false;
 
@@ -74,7 +74,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
         internal static string GetWebInstallerKey()
         {
             string keyPath = @"Software\ComponentOne\WebInstaller";
-            RegistryKey ress = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath, false);
+            using RegistryKey ress = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyPath, false);
             if (ress != null)
             {
                 try
@@ -86,7 +86,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
                 catch
                 {
                     string tempId = Guid.NewGuid().ToString();
-                    RegistryKey or = Registry.CurrentUser.OpenSubKey(keyPath, true);
+                    using RegistryKey or = Registry.CurrentUser.OpenSubKey(keyPath, true);
                     or.SetValue("", tempId);
                     return tempId;
                 }
@@ -94,10 +94,10 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
 
             else
             {
-                RegistryKey software = Registry.CurrentUser.OpenSubKey("Software", true);
-                software.CreateSubKey(@"ComponentOne\WebInstaller");
+                using RegistryKey software = Registry.CurrentUser.OpenSubKey("Software", true);
+                software.CreateSubKey(@"ComponentOne\WebInstaller").Close();
                 string tempId = Guid.NewGuid().ToString();
-                RegistryKey wr = Registry.CurrentUser.OpenSubKey(keyPath, true);
+                using RegistryKey wr = Registry.CurrentUser.OpenSubKey(keyPath, true);
                 wr.SetValue("", tempId);
                 return tempId;
             }
@@ -129,7 +129,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
             callerId = "";
             try
             {
-                RegistryKey C1Lic = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ComponentOne", true);
+                using RegistryKey C1Lic = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ComponentOne", true);
                 if (C1Lic == null)
                     return false;
                 string callerID = Guid.NewGuid().ToString();

@@ -488,10 +488,10 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
         }
 
         /// <summary>
-        /// The lookbehind is anchored at ^ without Multiline, so only the first line of the file is
-        /// tested.
+        /// The lookbehind is anchored at the start of a line (Multiline), so a keyword on a line
+        /// with a '/' before it, such as a comment, is skipped.
         /// </summary>
-        const string _nmSpceReg = @"(?<=^[^/]*\bnamespace\s)(?<namespace>\b\w*)";
-        const string _clsReg = @"(?<=^[^/]*\bclass\s)(?<class>\b\w*)";
+        const string _nmSpceReg = @"(?m)(?<=^[^/\r\n]*\bnamespace\s)(?<namespace>\b\w*)";
+        const string _clsReg = @"(?m)(?<=^[^/\r\n]*\bclass\s)(?<class>\b\w*)";
     }
 }

@@ -1,0 +1,11 @@
+using Windows.UI.Xaml;
+
+namespace UwpDocNs
+{
+    /// <summary>
+    /// The application class.
+    /// </summary>
+    sealed partial class App : Application
+    {
+    }
+}
