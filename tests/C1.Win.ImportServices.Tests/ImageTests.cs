@@ -80,6 +80,7 @@ public class ImageTests
     [InlineData("ccitt.pdf", 16)]       // G4, from tiff2pdf
     [InlineData("jbig2.pdf", 16)]       // an embedded JBIG2 stream with an arithmetic-coded generic region
     [InlineData("jbig2-mmr.pdf", 32)]   // an MMR-coded generic region, its data padded to a whole byte
+    [InlineData("ccitt-calgray.pdf", 16)] // the same G4 data, its bits turned over by /BlackIs1 false and /Decode [1 0], in /CalGray
     public void DecodesBilevelImages(string file, int size)
     {
         AssertBlackAndWhite(Images(file).Single(), size);
@@ -94,6 +95,11 @@ public class ImageTests
         AssertQuadrants(images[1], 0, Black, Color.FromArgb(85, 85, 85), Color.FromArgb(170, 170, 170), White);
         AssertQuadrants(images[2], 0, Cyan, Magenta, Yellow, Black);
         AssertQuadrants(images[3], 0, Red, Green, Blue, Yellow);
+
+        // gray-icc.pdf: gray 8 bits with /Decode [1 0]; RGB in a colour space named in the resources, [/ICCBased]
+        images = Images("gray-icc.pdf");
+        AssertQuadrants(images[0], 0, White, Color.FromArgb(170, 170, 170), Color.FromArgb(85, 85, 85), Black);
+        AssertQuadrants(images[1], 0, Red, Green, Blue, White);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using C1.PdfImport;
 using C1.Win.Interop;
 using Xunit;
@@ -65,12 +66,38 @@ public class ParseTests
     [InlineData("encodings.pdf", 0, "Déjà vu – “5 €” ‡ ˜\nﬁne ﬂower café – 5€, ‘quoted’ ‡\nMac: Ça été “fini” … ™")]
     [InlineData("truetype.pdf", 0, "TrueType: naïve café\nΓειά σου κόσμε fine")]
     [InlineData("cff.pdf", 0, "Type 1C: fluffy œuvre\n日本語のテキスト")]
+    // signature.pdf: a /Sig widget's appearance on each page, read once with the page's own text, whether
+    // the page draws no XObject (page 1) or two (page 2)
+    [InlineData("signature.pdf", 0, "Page one\nSigned")]
+    [InlineData("signature.pdf", 1, "Page two\nSigned")]
     public void ReadsPageText(string file, int page, string text)
     {
         using (var parser = new PdfParser())
         {
             parser.Parse(Text(file));
             Assert.Equal(text.Replace("\n", Environment.NewLine), parser.Pages[page].PageText);
+        }
+    }
+
+    // outline.pdf: the outline item's /Dest names a destination of the /Dests name tree, written there as an array
+    [Fact]
+    public void AnOutlineItemFindsThePageOfItsNamedDestination()
+    {
+        using (var parser = new PdfParser())
+        {
+            parser.Parse(Text("outline.pdf"));
+            Assert.Same(parser.Pages[1], Assert.Single(parser.Outline).TargetPage);
+        }
+    }
+
+    // white space may stand anywhere between the digits of a hex string
+    [Fact]
+    public void HexStringsSkipWhiteSpace()
+    {
+        using (var parser = new PdfParser())
+        using (var reader = new BinaryReader(new MemoryStream(Encoding.ASCII.GetBytes("48 65 6C\r\n6C\t6F 2>"))))
+        {
+            Assert.Equal("Hello ", Encoding.ASCII.GetString(parser.GetHexString(reader)));
         }
     }
 }

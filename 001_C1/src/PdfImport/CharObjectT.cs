@@ -83,7 +83,7 @@ namespace C1.PdfImport
                 {
                     int prevIndex = i - 1;
                     if (prevIndex>-1 && Unicodes[prevIndex] == 0x09)
-                        Unicodes[i] = 0x20;
+                        Chars[i] = (char)(Unicodes[i] = 0x20);
                 }
                 else
                 {

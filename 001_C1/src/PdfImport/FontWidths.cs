@@ -27,7 +27,7 @@ namespace C1.PdfImport
             if (cObj != null)
                 return cObj.Width;
             if (DefaultWidth > 0)
-                return DefaultWidth;
+                return DefaultWidth / 1000.0;
             return -1;
         }
     }

@@ -138,6 +138,7 @@ namespace C1.PdfImport
                         break;
                     case 4:
                         SetFill(charObject, graphicsSate);
+                        SetTextToPathForClipping(charObject, graphicsSate);
                         break;
                     case 5:
                         SetStroke(charObject, graphicsSate);
@@ -191,7 +192,7 @@ namespace C1.PdfImport
         private void SetStroke(CharObject charObject, PdfGraphicsState graphicsSate)
         {
             charObject.IsStroked = true;
-            if (graphicsSate.Stroke.A == 0 && graphicsSate.FillColorSpace == ColorSpace.Unsupported)
+            if (graphicsSate.Stroke.A == 0 && graphicsSate.StrokeColorSpace == ColorSpace.Unsupported)
             {
                 System.Drawing.Color color = graphicsSate.Stroke;
                 charObject.Stroke = C1Colors.FromArgb(255, color.R, color.G, color.B);

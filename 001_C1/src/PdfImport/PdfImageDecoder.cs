@@ -162,7 +162,7 @@ namespace C1.PdfImport
             {
                 imageRenderl = GetImageJPG2000(image, colorSpaceDict, obj, w, h, data);
             }
-            if (image == null)
+            if (image != null)
             {
                 if (filter == "/CCITTFaxDecode" || filter == "/CCF" || filter == "/RunLengthDecode"
                     || filter == "/RL" || filter == "/JBIG2Decode")
@@ -237,6 +237,10 @@ namespace C1.PdfImport
         private static bool GetImageICCBased(IPdfImage image, Dictionary<string, object> colorSpaceDict, PdfObject obj, byte[] data, string filter, int w, int h)
         {
             var colorSpace = (obj.GetValue("/ColorSpace") ?? obj.GetValue("/CS"));
+            if (colorSpace is string && colorSpaceDict != null)
+            {
+                colorSpaceDict.TryGetValue(colorSpace as string, out colorSpace);
+            }
             var csPdfList = PdfObject.AsList(colorSpace);
             if (csPdfList != null && csPdfList.Count == 2 && csPdfList[0].ToString() == "/ICCBased" && csPdfList[1] is PdfObject)
             {
@@ -544,6 +548,10 @@ namespace C1.PdfImport
 
                     var fillColor = C1Colors.Black;
                     var unFillColor = C1Colors.White;
+                    // a /Decode of [1 0] turns each bit over
+                    double decodeMin;
+                    var decodeArray = PdfObject.AsList(obj.GetValue("/Decode"));
+                    var invert = decodeArray != null && Util.TryParseDouble(decodeArray[0], out decodeMin) && decodeMin == 1 ? 1 : 0;
 
                     bool bitmapIsIndex = false;
                     bool bitmapIsGray = false;
@@ -575,7 +583,7 @@ namespace C1.PdfImport
                             {
                                 if (x + i < width) //Add this condition in case image width is not 8 byte align
                                 {
-                                    var vol = (byteCur >> (7 - i)) & 0x1;
+                                    var vol = ((byteCur >> (7 - i)) & 0x1) ^ invert;
                                     Color color;
                                     if (bitmapIsIndex || bitmapIsGray)
                                     {
@@ -881,9 +889,10 @@ namespace C1.PdfImport
                         var gray = (byte)(byteOffset >> (remainingBitCount - bitsPerComponent));
                         byteOffset = byteOffset ^ (gray << (remainingBitCount - bitsPerComponent));
                         remainingBitCount -= bitsPerComponent;
-                        if (normalizeArray != null && normalizeArray.Contains(gray))
-                            gray = normalizeArray[gray];
-                        gray = (byte)(gray * factor);
+                        if (normalizeArray != null)
+                            gray = (byte)(normalizeArray[0] * 255 + gray * factor * (normalizeArray[1] - normalizeArray[0]));
+                        else
+                            gray = (byte)(gray * factor);
 
                         var color = mask ? C1Colors.FromArgb(gray, 255, 255, 255) : C1Colors.FromArgb(255, gray, gray, gray);
                         image.SetPixel(x, y, color);

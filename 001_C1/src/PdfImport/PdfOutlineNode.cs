@@ -121,6 +121,11 @@ namespace C1.PdfImport
                             if (nameString.Equals(name))
                             {
                                 var pdfobj = (names[i + 1] as PdfObject);
+                                var destArr = C1.PdfImport.PdfObject.AsList(names[i + 1]);
+                                if (destArr != null && destArr.Count > 0)
+                                {
+                                    return GetPage(destArr[0] as PdfObject);
+                                }
                                 if (pdfobj != null)
                                 {
                                     var lstArr = pdfobj.GetValue("/D") as List<object>;
@@ -154,11 +159,12 @@ namespace C1.PdfImport
             {
                 var dest = PdfObject.GetValue("/Dest");
                 var list = dest as System.Collections.Generic.List<object>;
-                if (list != null && list.Count > 3 && list[0] is PdfObject)
+                var page = TargetPage;
+                if (list != null && list.Count > 3 && list[0] is PdfObject && object.Equals(list[1], "/XYZ") && page != null)
                 {
                     double half = 0;
                     if (double.TryParse(list[3].ToString(), out half))
-                        return half;
+                        return page.PageRectangle.Height - half;
                 }
                 return 0;
             }

@@ -50,8 +50,9 @@ namespace C1.PdfImport
             if (_mediaBox.IsEmpty)
             {
                 _mediaBox = new Rect(0, 0, 595.30, 841.90);
-                XOffset = -Util.ParseDouble(mediaBox[0]);
-                YOffset = -Util.ParseDouble(mediaBox[1]);
+                double x, y;
+                XOffset = mediaBox != null && mediaBox.Count > 1 && Util.TryParseDouble(mediaBox[0], out x) ? -x : 0;
+                YOffset = mediaBox != null && mediaBox.Count > 1 && Util.TryParseDouble(mediaBox[1], out y) ? -y : 0;
                 _cropBox = _mediaBox;
             }
             var rtObj = page.GetValue("/Rotate");
@@ -188,6 +189,23 @@ namespace C1.PdfImport
             using (var br = GetContent())
             {
                 PreparePageTextByBr(br);
+            }
+            List<object> annotationRefs = PdfObject.Dereference(PdfObject.GetValue("/Annots")) as List<object>;
+            if (annotationRefs != null)
+            {
+                foreach (var annot in annotationRefs)
+                {
+                    PdfObject annotObj = annot as PdfObject;
+                    if (annotObj != null)
+                    {
+                        TextFromAnnotation(annotObj.Dictionary);
+                    }
+                    Dictionary<string, object> item = annot as Dictionary<string, object>;
+                    if (item != null)
+                    {
+                        TextFromAnnotation(item);
+                    }
+                }
             }
             #endregion
 
@@ -334,23 +352,6 @@ namespace C1.PdfImport
                                 finally
                                 {
                                     _activeForms.Remove(xobject);
-                                }
-                            }
-                            List<object> annotationRefs = PdfObject.Dereference(PdfObject.GetValue("/Annots")) as List<object>;
-                            if (annotationRefs != null)
-                            {
-                                foreach (var annot in annotationRefs)
-                                {
-                                    PdfObject annotObj = annot as PdfObject;
-                                    if (annotObj != null)
-                                    {
-                                        TextFromAnnotation(annotObj.Dictionary);
-                                    }
-                                    Dictionary<string, object> item = annot as Dictionary<string, object>;
-                                    if (item != null)
-                                    {
-                                        TextFromAnnotation(item);
-                                    }
                                 }
                             }
                             #endregion

@@ -427,7 +427,9 @@ namespace C1.PdfImport
                 case "TL":    // SetTextLeading 
                     if (prePreToken != null)
                     {
-                        fontObject = _page.GetFont(prePreToken.ToString());
+                        var font = _page.GetFont(prePreToken.ToString());
+                        if (font != null)
+                            fontObject = font;
                     }
 
                     SetTextLeading();
@@ -1414,7 +1416,7 @@ namespace C1.PdfImport
                             var f = _functionDic[_currentFunctionKey];
                             try
                             {
-                                r = g = b = alpha = byte.MaxValue;
+                                r = g = b = byte.MaxValue;
                                 
                                 switch (f.Type)
                                 {

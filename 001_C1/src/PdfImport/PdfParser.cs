@@ -308,6 +308,7 @@ namespace C1.PdfImport
 			do
 			{
 				token = GetToken(br);
+				if (token == null) Throw("can't find " + endstring);
 			} while (token.StartsWith("/") || token != endstring);
 
 			var reverse = new string(endstring.Reverse().ToArray());
@@ -414,13 +415,18 @@ namespace C1.PdfImport
 			while (n > 0 && n != '>')
 			{
 				var s = ReadChar(br);
-				if (s == '\n')
+				if (char.IsWhiteSpace(s))
 				{
 					n = PeekChar(br);
 					continue;
 				}
 				var hexStr = s.ToString();
 				n = PeekChar(br);
+				while (n > 0 && char.IsWhiteSpace((char)n))
+				{
+					ReadChar(br);
+					n = PeekChar(br);
+				}
 				hexStr += n > 0 && n != '>' ? ReadChar(br).ToString() : "0";
 				if (hexStr != Environment.NewLine)
 				{
@@ -511,7 +517,7 @@ namespace C1.PdfImport
 						while (true)
 						{
 							var bb = br.ReadByte();
-							if (bb == 13) { break; }
+							if (bb == 13 || bb == 10) { break; }
 							s.Add(bb);
 						}
 						o = s.ToArray();
@@ -998,8 +1004,9 @@ namespace C1.PdfImport
 				password = string.Empty;
 			}
 			var pass = Encoding.UTF8.GetBytes(password);
+			var firstDocId = _ID != null && _ID.Count > 0 ? (byte[])_ID[0] : null;
 			//Check the user password
-			var up = sec.CheckUserPassword(pass, (byte[])_ID[0], KeyLength, R, OValue, UValue, P, encryptMetadata);
+			var up = sec.CheckUserPassword(pass, firstDocId, KeyLength, R, OValue, UValue, P, encryptMetadata);
 			if (up.IsPassword)
 			{
 				userPassword = up.Value;
@@ -1007,7 +1014,7 @@ namespace C1.PdfImport
 			}
 
 			//check the owner password
-			var op = sec.CheckOwnerPassword(pass, (byte[])_ID[0], KeyLength, R, OValue, UValue, P, encryptMetadata);
+			var op = sec.CheckOwnerPassword(pass, firstDocId, KeyLength, R, OValue, UValue, P, encryptMetadata);
 			if (op.IsPassword)
 			{
 				userPassword = op.Value;
@@ -1458,8 +1465,11 @@ namespace C1.PdfImport
 					var initial = (int)_stream.Position;
 					var obj = GetToken(br);
 
-					if (obj == "endobj")//the last obj in file
-						continue;
+					if (obj == "endobj")//an object's end, with the next object's header after it on its line
+					{
+						initial = (int)_stream.Position;
+						obj = GetToken(br);
+					}
 
 					var gen = GetToken(br);
 					int oid;

@@ -149,6 +149,10 @@ namespace C1.PdfImport
                 {
                     md5.TransformFinalBlock(firstDocIdValue, 0, firstDocIdValue.Length);
                 }
+                else
+                {
+                    md5.TransformFinalBlock(new byte[0], 0, 0);
+                }
                 var hash = md5.Hash;
                 md5.Initialize();
                 Array.Copy(hash, 0, result, 0, 16);

@@ -201,7 +201,7 @@ namespace C1.PdfImport
             {
                 FontObject fontObj = null;
                 FontObject.Parser.FontObjects.TryGetValue(FontObject, out fontObj);
-                return fontObj.Widths;
+                return fontObj != null ? fontObj.Widths : null;
             }
         }
 
@@ -301,13 +301,13 @@ namespace C1.PdfImport
 
                     if (widthList.Count == 3 && widthList[0] is string && widthList[1] is string && widthList[2] is string)
                     {
-                        var i = 0;
+                        var i = firstIndex;
                         var range = int.Parse(widthList[1].ToString());
                         var list = new List<object>();
                         list.Add(i.ToString());
                         var innerList = new List<object>();
                         list.Add(innerList);
-                        for (var j = 0; j <= range; j++)
+                        for (var j = i; j <= range; j++)
                         {
                             innerList.Add(widthList[2].ToString());
                         }
@@ -371,7 +371,8 @@ namespace C1.PdfImport
             fontWidths.Widths = Widths;
             fontWidths.FirstIndex = firstIndex;
             fontWidths.DefaultWidth = DefaultWidth;
-            fontObj.Widths = fontWidths;
+            if (fontObj != null)
+                fontObj.Widths = fontWidths;
             return fontWidths;
         }
 
