@@ -1512,6 +1512,7 @@ namespace C1.PdfImport
 							if (po.Offset < 0)
 							{
 								po.Offset = First + _offset;
+								po.ObjStm = item;
 							}
 							po.Load(objBr, false);
 						}
