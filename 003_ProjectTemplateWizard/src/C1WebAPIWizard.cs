@@ -24,11 +24,11 @@ namespace ProjectTemplateWizard
         public void RunStarted(object automationObject, Dictionary<string, string> replacementsDictionary, WizardRunKind runKind, object[] customParams)
         {
 
-            string netCoreFramewroVersion = this.GetNetCoreFrameworkVersion(replacementsDictionary["$targetframeworkversion$"]);
-            string networkSDK = this.GetFrameworkName(netCoreFramewroVersion);
+            string netCoreFrameworkVersion = this.GetNetCoreFrameworkVersion(replacementsDictionary["$targetframeworkversion$"]);
+            string frameworkName = this.GetFrameworkName(netCoreFrameworkVersion);
 
-            replacementsDictionary.Add("$netcoreframeworkversion$", netCoreFramewroVersion);
-            replacementsDictionary.Add("$targetframeworkname$", networkSDK);
+            replacementsDictionary.Add("$netcoreframeworkversion$", netCoreFrameworkVersion);
+            replacementsDictionary.Add("$targetframeworkname$", frameworkName);
             replacementsDictionary.Add("$projectguid$", Guid.NewGuid().ToString().ToLower());
             replacementsDictionary.Add("$serverport$", new Random().Next(1000, 65535).ToString());
         }
