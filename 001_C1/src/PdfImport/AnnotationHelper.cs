@@ -11,7 +11,7 @@ namespace C1.PdfImport
         /// <summary>
         /// Gets whether the annotation is a widget, the visible part of a form field.
         /// </summary>
-        public static bool IsWiget(Dictionary<string, object> annot)
+        public static bool IsWidget(Dictionary<string, object> annot)
         {
             return IsSubtype(annot, PdfParser.WIDGET);
         }

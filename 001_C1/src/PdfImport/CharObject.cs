@@ -60,7 +60,7 @@ namespace C1.PdfImport
         /// Reports a word break between lastChar and this one. A null lastChar never counts as a
         /// break.
         /// </summary>
-        public bool IsFarawayFromlastChar(CharObject lastChar)
+        public bool IsFarAwayFromLastChar(CharObject lastChar)
         {
             if (lastChar == null)
                 return false;

@@ -20,7 +20,7 @@ namespace C1.PdfImport
 
         public Dictionary<int, double> DicCharIndexWidth = new Dictionary<int, double>();
         public Dictionary<int, CharObject> DicCharObjects = new Dictionary<int, CharObject>();
-        internal double GetWidthbyChar(int cid)
+        internal double GetWidthByChar(int cid)
         {
             CharObject cObj = null;
             DicCharObjects.TryGetValue(cid, out cObj);

@@ -88,7 +88,7 @@ namespace C1.PdfImport
         {
             if (RenderTextWithTextBlock)
             {
-                return AddtoCharIndex(value, textState, parser);
+                return AddToCharIndex(value, textState, parser);
             }
             return GetCharObject(value);
         }
@@ -112,7 +112,7 @@ namespace C1.PdfImport
 
             if (!RenderTextWithTextBlock)
             {
-                SetCharObejectToUnicode(charObject as CharObjectF, Encoding);
+                SetCharObjectToUnicode(charObject as CharObjectF, Encoding);
             }
 
             charObject.FontSize = textState.Tfs;
@@ -230,7 +230,7 @@ namespace C1.PdfImport
             return Tm.Multiply(textState.Tm).Multiply(graphicsSate.Matrix);
         }
 
-        internal virtual void SetCharObejectToUnicode(CharObjectF charObject, PdfEncoding pdfEncoding)
+        internal virtual void SetCharObjectToUnicode(CharObjectF charObject, PdfEncoding pdfEncoding)
         {
             if (pdfEncoding == null)
             {
@@ -400,7 +400,7 @@ namespace C1.PdfImport
         #endregion
 
 
-        private List<CharObjectT> AddtoCharIndex(byte[] textArray, TextState textState, PdfParser parser)
+        private List<CharObjectT> AddToCharIndex(byte[] textArray, TextState textState, PdfParser parser)
         {
             List<CharObjectT> charList = parser.ParseCharObjects(textArray, textState.FontObject);
 

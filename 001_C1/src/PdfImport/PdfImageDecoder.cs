@@ -154,32 +154,32 @@ namespace C1.PdfImport
         /// <returns></returns>
         private static bool RenderImageByDecodeFilter(IPdfImage image, Dictionary<string, object> colorSpaceDict, PdfObject obj, byte[] data, string filter, int w, int h)
         {
-            bool imageRenderl = false;
+            bool imageRendered = false;
 
 
 
             if (filter == "/JPXDecode")
             {
-                imageRenderl = GetImageJPG2000(image, colorSpaceDict, obj, w, h, data);
+                imageRendered = GetImageJPG2000(image, colorSpaceDict, obj, w, h, data);
             }
             if (image != null)
             {
                 if (filter == "/CCITTFaxDecode" || filter == "/CCF" || filter == "/RunLengthDecode"
                     || filter == "/RL" || filter == "/JBIG2Decode")
                 {
-                    imageRenderl = GetImageMonochrome(image, obj, w, h, data);
+                    imageRendered = GetImageMonochrome(image, obj, w, h, data);
                 }
             }
 
-            if (!imageRenderl)
+            if (!imageRendered)
             {
                 if (filter == "/FlateDecode" || filter == "/Fl")
                 {
-                    imageRenderl = GetStencilMaskedPixels(image, obj, w, h, data);
+                    imageRendered = GetStencilMaskedPixels(image, obj, w, h, data);
                 }
             }
 
-            return imageRenderl;
+            return imageRendered;
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace C1.PdfImport
         /// <returns></returns>
         private static bool RenderImageByColorSpace(IPdfImage image, Dictionary<string, object> colorSpaceDict, PdfObject obj, byte[] data, string filter, int w, int h, string colorSpaceName, bool fromICCBased)
         {
-            bool imageRenderl = false;
+            bool imageRendered = false;
 
             switch (colorSpaceName)
             {
@@ -204,33 +204,33 @@ namespace C1.PdfImport
                 case "/G":
                     if (filter == "/DCTDecode")
                     {
-                        imageRenderl = image.Load(data);
+                        imageRendered = image.Load(data);
                         break;
                     }
-                    imageRenderl = GetImageDeviceGray(image, obj, w, h, new MemoryStream(data), false, fromICCBased);
+                    imageRendered = GetImageDeviceGray(image, obj, w, h, new MemoryStream(data), false, fromICCBased);
                     break;
                 case "/DeviceRGB":
                 case "/RGB":
-                    imageRenderl = GetImageRGB(image, obj, w, h, data);
+                    imageRendered = GetImageRGB(image, obj, w, h, data);
                     break;
                 case "/DeviceCMYK":
                 case "/CMYK":
                 case "/CalCMYK":
-                    imageRenderl = GetImageCMYK(image, obj, w, h, data);
+                    imageRendered = GetImageCMYK(image, obj, w, h, data);
                     break;
                 case "/ICCBased":
-                    imageRenderl = GetImageICCBased(image, colorSpaceDict, obj, data, filter, w, h);
+                    imageRendered = GetImageICCBased(image, colorSpaceDict, obj, data, filter, w, h);
                     break;
                 case "/Indexed":
                 case "/I":
                     {
-                        imageRenderl = GetImageIndexed(image, colorSpaceDict, obj, w, h, data);
+                        imageRendered = GetImageIndexed(image, colorSpaceDict, obj, w, h, data);
                     }
                     break;
                 default:
                     break;
             }
-            return imageRenderl;
+            return imageRendered;
 
         }
 

@@ -886,7 +886,7 @@ namespace C1.PdfImport
                     case 13: // PNG Average
                     case 14: // PNG Paeth
                     case 15: // PNG Optimum
-                        return PngPretictor(data, columns, colors, bpc);
+                        return PngPredictor(data, columns, colors, bpc);
 
                     default:
                         return data;
@@ -908,7 +908,7 @@ namespace C1.PdfImport
                 return data;
             }
 
-            private static Byte[] PngPretictor(Byte[] data, Int32 columns, Int32 colors, Int32 bpc)
+            private static Byte[] PngPredictor(Byte[] data, Int32 columns, Int32 colors, Int32 bpc)
             {
                 var arrList = new List<Byte[]>();
                 var rowSize = columns*colors*bpc;

@@ -593,7 +593,7 @@ namespace C1.PdfImport
             var pdfObj = obj as PdfObject;
             if (pdfObj == null)
                 return;
-            if (AnnotationHelper.IsWiget(annot) == true &&
+            if (AnnotationHelper.IsWidget(annot) == true &&
                 AnnotationHelper.GetFieldType(annot) == "/Sig" &&
                 _activeForms.Add(pdfObj))
             {

@@ -136,7 +136,7 @@ namespace C1.PdfImport
                 ProcessAnnotation(annot);
             }
         }
-        private bool RunLoop(BinaryReader reader, TimeSpan timeOut, Func<string, bool> onExectuingCommand = null)
+        private bool RunLoop(BinaryReader reader, TimeSpan timeOut, Func<string, bool> onExecutingCommand = null)
         {
             var start = DateTime.Now;
             do
@@ -150,7 +150,7 @@ namespace C1.PdfImport
                 }
                 if (token is string && PdfParser.Operators.ContainsKey(token.ToString()))
                 {
-                    if (onExectuingCommand == null || onExectuingCommand(token as string))
+                    if (onExecutingCommand == null || onExecutingCommand(token as string))
                     {
                         ExecuteCommand(token.ToString(), reader);
                     }
@@ -622,11 +622,11 @@ namespace C1.PdfImport
                     InvokeXObject();
                     break;
 
-                case "MP":    // DesignatedMarkedContetPoint 
-                case "DP":    // DesignatedMarkedContetPointWithProperty 
-                case "BMC":   // BeginMarkedContetPoint 
-                case "BDC":   // BeginMarkedContetPointWithProperty 
-                case "EMC":   // EndMarkedContetPoint 
+                case "MP":    // DesignatedMarkedContentPoint 
+                case "DP":    // DesignatedMarkedContentPointWithProperty 
+                case "BMC":   // BeginMarkedContentPoint 
+                case "BDC":   // BeginMarkedContentPointWithProperty 
+                case "EMC":   // EndMarkedContentPoint 
                     break;
                 case "BX":    // Skip 
                 case "EX":    // Skip 
@@ -731,7 +731,7 @@ namespace C1.PdfImport
                     _gState.Fill = C1.Win.Interop.C1Colors.FromArgb(a, c.R, c.G, c.B);
                     break;
 
-                case "/LW":     // StokeThickness 
+                case "/LW":     // StrokeThickness 
                     if (!success)
                         break;
                     _gState.StrokeThickness = d;
@@ -1057,7 +1057,7 @@ namespace C1.PdfImport
         }
         private void ShowCharObjects(CharObject[] charObjects, double totalDis = 0)
         {
-            Action<bool, CharObject[]> onSplitedGroup = (isChars, charObjs) =>
+            Action<bool, CharObject[]> onSplitGroup = (isChars, charObjs) =>
             {
                 var Tch = _tState.Tc / _tState.Tfs; // character spacing
                 var Tws = _tState.Tw / _tState.Tfs; // word spacing
@@ -1089,19 +1089,19 @@ namespace C1.PdfImport
             {
                 for (int j = 0; j < charObjects.Length; j++)
                 {
-                    SplitCharObjects(new CharObject[] { charObjects[j] }, onSplitedGroup, mergeSpaceCount);
+                    SplitCharObjects(new CharObject[] { charObjects[j] }, onSplitGroup, mergeSpaceCount);
                 }
             }
             else if (ValidateNeedSplitChars(charObjects))
             {
                 for (int j = 0; j < charObjects.Length; j++)
                 {
-                    SplitCharObjects(new CharObject[] { charObjects[j] }, onSplitedGroup, mergeSpaceCount);
+                    SplitCharObjects(new CharObject[] { charObjects[j] }, onSplitGroup, mergeSpaceCount);
                 }
             }
             else
             {
-                SplitCharObjects(charObjects, onSplitedGroup, mergeSpaceCount);
+                SplitCharObjects(charObjects, onSplitGroup, mergeSpaceCount);
             }
         }
 
@@ -1129,7 +1129,7 @@ namespace C1.PdfImport
             }
             return false;
         }
-        private void SplitCharObjects(CharObject[] charObjects, Action<bool, CharObject[]> onSplitedGroup, int mergeSpaceCount)
+        private void SplitCharObjects(CharObject[] charObjects, Action<bool, CharObject[]> onSplitGroup, int mergeSpaceCount)
         {
             List<CharObject> width_group = new List<CharObject>();
             List<CharObject> width_spaces = new List<CharObject>();
@@ -1141,11 +1141,11 @@ namespace C1.PdfImport
                 {
                     if (width_group.Count > 0)
                     {
-                        onSplitedGroup(true, width_group.ToArray());
+                        onSplitGroup(true, width_group.ToArray());
                         width_group.Clear();
                     }
                     j = j + conSpaces - 1;
-                    onSplitedGroup(false, width_spaces.ToArray());
+                    onSplitGroup(false, width_spaces.ToArray());
                     width_spaces.Clear();
                     continue;
                 }
@@ -1159,7 +1159,7 @@ namespace C1.PdfImport
             }
             if (width_group.Count > 0)
             {
-                onSplitedGroup(true, width_group.ToArray());
+                onSplitGroup(true, width_group.ToArray());
             }
         }
         private int GetSpaceCharCount(CharObject[] charObjects, int startIndex, List<CharObject> outSpaceObjects)
@@ -1284,7 +1284,7 @@ namespace C1.PdfImport
             }
             return ColorSpace.Unsupported;
         }
-        private ColorSpace GetColorSpace(List<object> colorSpaceArray, ColorSpace oringnalSpace)
+        private ColorSpace GetColorSpace(List<object> colorSpaceArray, ColorSpace originalSpace)
         {
             var pdfObject1 = _page.PdfObject.GetPdfObject("/DeviceCMYK");
             if (colorSpaceArray.Count == 4)
@@ -1349,7 +1349,7 @@ namespace C1.PdfImport
             {
                 return ColorSpace.CMYK;
             }
-            return oringnalSpace;
+            return originalSpace;
         }
         private System.Drawing.Color PopColor(byte alpha, ColorSpace colorSpace)
         {
@@ -1498,7 +1498,7 @@ namespace C1.PdfImport
                 var yMin = Util.ParseDouble(xformBBoxValue[1]);
                 var xMax = Util.ParseDouble(xformBBoxValue[2]);
                 var yMax = Util.ParseDouble(xformBBoxValue[3]);
-                if (annot != null && AnnotationHelper.IsWiget(annot))
+                if (annot != null && AnnotationHelper.IsWidget(annot))
                 {
                     if (xMax == 0 || yMax == 0)
                     {
@@ -1524,13 +1524,13 @@ namespace C1.PdfImport
                 {
                     RunLoop(br, TimeSpan.Zero);
                 }
-                else if (AnnotationHelper.IsWiget(annot) && AnnotationHelper.GetFieldType(annot) != "/Sig")
+                else if (AnnotationHelper.IsWidget(annot) && AnnotationHelper.GetFieldType(annot) != "/Sig")
                 {
                     InitialAcroForm(br, annot);
                 }
                 else if (AnnotationHelper.IsHighLight(annot))
                 {
-                    AddHightlightStickyNote(br, annot);
+                    AddHighlightStickyNote(br, annot);
                 }
                 else if (AnnotationHelper.IsText(annot))
                 {
@@ -1576,7 +1576,7 @@ namespace C1.PdfImport
         {
             RunLoop(br, TimeSpan.Zero);
         }
-        private void AddHightlightStickyNote(BinaryReader br, Dictionary<string, object> annot)
+        private void AddHighlightStickyNote(BinaryReader br, Dictionary<string, object> annot)
         {
             RunLoop(br, TimeSpan.Zero);
         }

@@ -302,7 +302,7 @@ namespace C1.PdfImport
 
 		internal byte[] GetBufferNew(BinaryReader br, string endstring)
 		{
-			long intialPosition = br.BaseStream.Position;
+			long initialPosition = br.BaseStream.Position;
 			long offset = -1;
 			var token = "";
 			do
@@ -325,9 +325,9 @@ namespace C1.PdfImport
 				return null;
 			}
 
-			var result = new byte[offset - intialPosition];
+			var result = new byte[offset - initialPosition];
 
-			br.BaseStream.Position = intialPosition;
+			br.BaseStream.Position = initialPosition;
 			br.BaseStream.Read(result, 0, result.Length);
 			return result;
 		}

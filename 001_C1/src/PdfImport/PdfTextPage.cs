@@ -14,7 +14,7 @@ namespace C1.PdfImport
     /// Lines: the characters are taken by the vertical centre of their box; one joins the current line
     /// while its centre lies within the line's vertical extent (the union of the boxes so far), else it
     /// starts the next line. Within a line they are ordered by their left edge. A space goes between two
-    /// characters where <see cref="CharObject.IsFarawayFromlastChar"/> says so, unless one of them is a
+    /// characters where <see cref="CharObject.IsFarAwayFromLastChar"/> says so, unless one of them is a
     /// space character (<see cref="CharObject.IsSpaceChar"/>) or whitespace is there already. Lines are
     /// joined by Environment.NewLine; lines without text are left out.
     /// Add after Finish starts a new page text: each rendering of the page adds its characters again,
@@ -119,7 +119,7 @@ namespace C1.PdfImport
                     {
                         continue;
                     }
-                    if (last != null && !last.Item1.IsSpaceChar && !charObject.IsSpaceChar && item.Item2.IsFarawayFromlastChar(last.Item2)
+                    if (last != null && !last.Item1.IsSpaceChar && !charObject.IsSpaceChar && item.Item2.IsFarAwayFromLastChar(last.Item2)
                         && !char.IsWhiteSpace(lineText[lineText.Length - 1]) && !char.IsWhiteSpace(s[0]))
                     {
                         lineText.Append(' ');

@@ -70,7 +70,7 @@ namespace C1.PdfImport
             return generalKeyBytes;
         }
 
-        private byte[] calculuateOValue(byte[] ownerPassword, byte[] userPassword, int keyBitLength, int revision)
+        private byte[] calculateOValue(byte[] ownerPassword, byte[] userPassword, int keyBitLength, int revision)
         {
             var initialOwnerKeyBytes = getInitialOwnerPasswordKeyBytes(ownerPassword, keyBitLength, revision);
             var oValue = new byte[32];
