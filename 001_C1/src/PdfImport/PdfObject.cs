@@ -784,31 +784,31 @@ namespace C1.PdfImport
             private Int32 _y;
             private Byte[] _state = new Byte[256];
 
-            public void Prepare4Key(Byte[] key)
+            public void PrepareKey(Byte[] key)
             {
-                Prepare4Key(key, 0, key.Length);
+                PrepareKey(key, 0, key.Length);
             }
 
-            public void Prepare4Key(Byte[] key, int off, int len)
+            public void PrepareKey(Byte[] key, int off, int len)
             {
-                int index1 = 0;
-                int index2 = 0;
-                for (var index3 = 0; index3 < 256; ++index3)
-                    _state[index3] = (Byte) index3;
+                int keyIndex = 0;
+                int j = 0;
+                for (var i = 0; i < 256; ++i)
+                    _state[i] = (Byte) i;
                 _x = 0;
                 _y = 0;
                 
                 for (var counter = 0; counter < 256; ++counter)
                 {
-                    index2 = (key[(index1 + off)] + _state[counter] + index2) & 255;
+                    j = (key[(keyIndex + off)] + _state[counter] + j) & 255;
                     var num = _state[counter];
-                    _state[counter] = _state[index2];
-                    _state[index2] = num;
-                    index1 = (index1 + 1) % len;
+                    _state[counter] = _state[j];
+                    _state[j] = num;
+                    keyIndex = (keyIndex + 1) % len;
                 }
             }
 
-            public void Encrypt4(Byte[] dataIn, Int32 off, Int32 len, Byte[] dataOut, Int32 offOut)
+            public void Encrypt(Byte[] dataIn, Int32 off, Int32 len, Byte[] dataOut, Int32 offOut)
             { 
                 var length = len + off;
                 for (var index = off; index < length; ++index)
@@ -822,27 +822,27 @@ namespace C1.PdfImport
                 }
             }
 
-            public void Encrypt4(Byte[] data, Int32 off, Int32 len)
+            public void Encrypt(Byte[] data, Int32 off, Int32 len)
             {
-                Encrypt4(data, off, len, data, off);
+                Encrypt(data, off, len, data, off);
             }
 
-            public void Encrypt4(Byte[] dataIn, Byte[] dataOut)
+            public void Encrypt(Byte[] dataIn, Byte[] dataOut)
             {
-                Encrypt4(dataIn, 0, dataIn.Length, dataOut, 0);
+                Encrypt(dataIn, 0, dataIn.Length, dataOut, 0);
             }
 
-            public void Encrypt4(Byte[] data)
+            public void Encrypt(Byte[] data)
             {
-                Encrypt4(data, 0, data.Length, data, 0);
+                Encrypt(data, 0, data.Length, data, 0);
             }
 
-            public Byte[] Decrypt4(Byte[] data)
+            public Byte[] Decrypt(Byte[] data)
             {
                 using (var outp = new MemoryStream())
                 {
                     var data1 = new Byte[data.Length];
-                    Encrypt4(data, 0, data.Length, data1, 0);
+                    Encrypt(data, 0, data.Length, data1, 0);
                     if (data1 != null)
                         outp.Write(data1, 0, data1.Length);
                     return outp.ToArray();
@@ -1014,11 +1014,11 @@ namespace C1.PdfImport
                     int b = prevLine[i] & 0xff;
                     int c = prevLine[i - bpp] & 0xff;
 
-                    var num1 = a + b - c;
-                    var num2 = Math.Abs(num1 - a);
-                    var num3 = Math.Abs(num1 - b);
-                    var num4 = Math.Abs(num1 - c);
-                    curLine[i] += (Byte) (num2 <= num3 && num2 <= num4 ? a : num3 <= num4 ? b : c);
+                    var p = a + b - c;
+                    var pa = Math.Abs(p - a);
+                    var pb = Math.Abs(p - b);
+                    var pc = Math.Abs(p - c);
+                    curLine[i] += (Byte) (pa <= pb && pa <= pc ? a : pb <= pc ? b : c);
                 }
             }
 
@@ -1087,17 +1087,17 @@ namespace C1.PdfImport
             {
                 if (readHeader)
                 {
-                    var num1 = -1;
-                    var num2 = -1;
-                    if (Int32.TryParse(Parser.GetToken(br), out num1))
-                        num2 = num1;
-                    var num3 = Int32.Parse(Parser.GetToken(br));
+                    var parsedId = -1;
+                    var id = -1;
+                    if (Int32.TryParse(Parser.GetToken(br), out parsedId))
+                        id = parsedId;
+                    var generation = Int32.Parse(Parser.GetToken(br));
                     Parser.GetToken(br);
-                    if (num2 > -1)
-                        ID = num2;
+                    if (id > -1)
+                        ID = id;
                     else
                         Parser.GetToken(br);
-                    Generation = num3;
+                    Generation = generation;
                 }
                 _content = Parser.GetObject(br);
                 var str = Parser.GetToken(br);

@@ -586,10 +586,10 @@ namespace C1.PdfImport
         {
             object obj = null;
             annot.TryGetValue("/AP", out obj);
-            var obj1 = obj as Dictionary<string, object>;
-            if (obj1 == null)
+            var ap = obj as Dictionary<string, object>;
+            if (ap == null)
                 return;
-            obj1.TryGetValue("/N", out obj);
+            ap.TryGetValue("/N", out obj);
             var pdfObj = obj as PdfObject;
             if (pdfObj == null)
                 return;
@@ -793,8 +793,8 @@ namespace C1.PdfImport
                 else
                 {
                     //偏移
-                    double _offsite = Util.ParseDouble(obj.ToString());
-                    _tState.UpdateTm(_offsite);
+                    double offset = Util.ParseDouble(obj.ToString());
+                    _tState.UpdateTm(offset);
                 }
             }
             _pdfTextPage.Add(pdfCharObjs);

@@ -23,7 +23,7 @@ namespace C1.PdfImport
         private Matrix _renderTransform;
         private double _height, _width;
         private string _currentFunctionKey;
-        private TextState _pretState;
+        private TextState _lastTextState;
         private PdfGraphicsState _gState = new PdfGraphicsState();
         Stack<TextState> _tsStack = new Stack<TextState>();
         Stack<PdfGraphicsState> _gsStack = new Stack<PdfGraphicsState>();
@@ -235,10 +235,10 @@ namespace C1.PdfImport
             var pdfObject = value as PdfObject;
             if (pdfObject == null)
             {
-                var annotResDic1 = value as Dictionary<string, object>;
-                if (annotResDic1 != null && annotResDic1.Count > 0)
+                var appearanceStates = value as Dictionary<string, object>;
+                if (appearanceStates != null && appearanceStates.Count > 0)
                 {
-                    pdfObject = annotResDic1.Values.ToArray()[0] as PdfObject;
+                    pdfObject = appearanceStates.Values.ToArray()[0] as PdfObject;
                 }
             }
             if (pdfObject == null)
@@ -407,7 +407,7 @@ namespace C1.PdfImport
                     break;
 
                 case "ET":    // EndText 
-                    _pretState = _tState.Clone();
+                    _lastTextState = _tState.Clone();
                     _prePdfObject = null;
                     _preToken = null;
                     break;
@@ -488,10 +488,10 @@ namespace C1.PdfImport
 
                 case "\"":    // SetSpacingMoveToNextLineAndShowText 
                     {
-                        var obj20 = _stack.Pop();
+                        var text = _stack.Pop();
                         _tState.Tc = PopDouble();
                         _tState.Tw = PopDouble();
-                        _stack.Push(obj20);
+                        _stack.Push(text);
                         MoveTextPositionToNextLine();
                         ShowTj();
                         _prePdfObject = fontObject;
@@ -987,8 +987,8 @@ namespace C1.PdfImport
         }
         private void MoveTextPositionToNextLine()
         {
-            _stack.Push((object)0);
-            _stack.Push((object)-_tState.Tl);
+            _stack.Push(0);
+            _stack.Push(-_tState.Tl);
             MoveTextPosition(false);
         }
         private void SetTextMatrix()
@@ -1131,35 +1131,35 @@ namespace C1.PdfImport
         }
         private void SplitCharObjects(CharObject[] charObjects, Action<bool, CharObject[]> onSplitGroup, int mergeSpaceCount)
         {
-            List<CharObject> width_group = new List<CharObject>();
-            List<CharObject> width_spaces = new List<CharObject>();
+            List<CharObject> charGroup = new List<CharObject>();
+            List<CharObject> spaceRun = new List<CharObject>();
             for (int j = 0; j < charObjects.Length; j++)
             {
                 var temp = charObjects[j];
-                var conSpaces = GetSpaceCharCount(charObjects, j, width_spaces);
+                var conSpaces = GetSpaceCharCount(charObjects, j, spaceRun);
                 if (conSpaces >= mergeSpaceCount)
                 {
-                    if (width_group.Count > 0)
+                    if (charGroup.Count > 0)
                     {
-                        onSplitGroup(true, width_group.ToArray());
-                        width_group.Clear();
+                        onSplitGroup(true, charGroup.ToArray());
+                        charGroup.Clear();
                     }
                     j = j + conSpaces - 1;
-                    onSplitGroup(false, width_spaces.ToArray());
-                    width_spaces.Clear();
+                    onSplitGroup(false, spaceRun.ToArray());
+                    spaceRun.Clear();
                     continue;
                 }
                 else if (conSpaces > 0)
                 {
-                    width_group.AddRange(width_spaces);
-                    width_spaces.Clear();
+                    charGroup.AddRange(spaceRun);
+                    spaceRun.Clear();
                     continue;
                 }
-                width_group.Add(temp);
+                charGroup.Add(temp);
             }
-            if (width_group.Count > 0)
+            if (charGroup.Count > 0)
             {
-                onSplitGroup(true, width_group.ToArray());
+                onSplitGroup(true, charGroup.ToArray());
             }
         }
         private int GetSpaceCharCount(CharObject[] charObjects, int startIndex, List<CharObject> outSpaceObjects)

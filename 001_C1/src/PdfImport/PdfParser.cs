@@ -481,8 +481,8 @@ namespace C1.PdfImport
 				var pos = br.BaseStream.Position;
 				var token2 = GetToken(br);
 				var token3 = GetToken(br);
-				int num2;
-				if (int.TryParse(token2, out num2) && token3 == "R")
+				int generation;
+				if (int.TryParse(token2, out generation) && token3 == "R")
 				{
 					PdfObject po;
 					if (!_objects.TryGetValue(num, out po))
@@ -804,9 +804,9 @@ namespace C1.PdfImport
 						hash = md5.ComputeHash(hash, 0, Math.Min(KeyLength / 8, hash.Length));
 					}
 				}
-				int num1 = KeyLength / 8;
+				int keyLength = KeyLength / 8;
 				md5.Initialize();
-				md5.TransformBlock(hash, 0, num1, hash, 0);
+				md5.TransformBlock(hash, 0, keyLength, hash, 0);
 				byte[] extra = { (byte)id, (byte)(id >> 8), (byte)(id >> 16), (byte)generation, (byte)(generation >> 8) };
 				md5.TransformBlock(extra, 0, extra.Length, extra, 0);
 				if (R == 4)
@@ -816,20 +816,20 @@ namespace C1.PdfImport
 						var cf = _encrypt.GetDictionary("/CF");
 						if (cf != null)
 						{
-							object stnCrypt = null;
-							cf.TryGetValue("/StdCF", out stnCrypt);
-							if (stnCrypt != null && stnCrypt is Dictionary<string, object>)
+							object stdCF = null;
+							cf.TryGetValue("/StdCF", out stdCF);
+							if (stdCF != null && stdCF is Dictionary<string, object>)
 							{
-								var cfm = stnCrypt as Dictionary<string, object>;
-								object crptFormat = null;
-								cfm.TryGetValue("/CFM", out crptFormat);
-								if (crptFormat != null)
+								var stdCFDict = stdCF as Dictionary<string, object>;
+								object cfm = null;
+								stdCFDict.TryGetValue("/CFM", out cfm);
+								if (cfm != null)
 								{
-									if (crptFormat.ToString() == "/V2")
+									if (cfm.ToString() == "/V2")
 									{
-										StandardEncryption(ref data, md5, ref hash, num1, extra);
+										StandardEncryption(ref data, md5, ref hash, keyLength, extra);
 									}
-									else if (crptFormat.ToString() == "/AESV2")
+									else if (cfm.ToString() == "/AESV2")
 									{
 										data = AESEncryption(data, md5);
 									}
@@ -846,7 +846,7 @@ namespace C1.PdfImport
 						data = AESEncryption(data, md5);
 				}
 				else// RC4 for early time
-					StandardEncryption(ref data, md5, ref hash, num1, extra);
+					StandardEncryption(ref data, md5, ref hash, keyLength, extra);
 			}
 			return data;
 		}
@@ -1178,10 +1178,10 @@ namespace C1.PdfImport
 			var check = GetToken(br);
 			if (check != "xref")
 			{
-				int i1;
-				if (int.TryParse(check, out i1))
+				int xrefStreamID;
+				if (int.TryParse(check, out xrefStreamID))
 				{
-					if (LoadXRefObject(num, i1))
+					if (LoadXRefObject(num, xrefStreamID))
 						return;
 				}
 				if (ScanObjects(br))
@@ -1337,10 +1337,10 @@ namespace C1.PdfImport
 								else if (start + j == _catalogID)
 								{
 									_catalog = pdfObj;
-									object value2;
-									if (_catalog.Dictionary != null && _catalog.Dictionary.TryGetValue("/AcroForm", out value2))
+									object acroform;
+									if (_catalog.Dictionary != null && _catalog.Dictionary.TryGetValue("/AcroForm", out acroform))
 									{
-										_acroform = value2 as PdfObject;
+										_acroform = acroform as PdfObject;
 									}
 								}
 								break;
@@ -1501,17 +1501,17 @@ namespace C1.PdfImport
 					{
 						for (int i = 0; i < N; i++)
 						{
-							int _num = int.Parse(GetToken(objBr));
-							int _offset = int.Parse(GetToken(objBr));
+							int objNum = int.Parse(GetToken(objBr));
+							int objOffset = int.Parse(GetToken(objBr));
 							PdfObject po;
-							if (!Objects.TryGetValue(_num, out po))
+							if (!Objects.TryGetValue(objNum, out po))
 							{
-								po = new PdfObject(this, _num, 0);
-								Objects[_num] = po;
+								po = new PdfObject(this, objNum, 0);
+								Objects[objNum] = po;
 							}
 							if (po.Offset < 0)
 							{
-								po.Offset = First + _offset;
+								po.Offset = First + objOffset;
 								po.ObjStm = item;
 							}
 							po.Load(objBr, false);
