@@ -61,12 +61,12 @@ namespace C1.PdfImport
             if (dic.TryGetValue("/Size", out sizeObj) && sizeObj is List<object>)
             {
                 List<object> arr = sizeObj as List<object>;
-                int[] fourObj = new int[arr.Count];
+                int[] sizes = new int[arr.Count];
                 for (int i = 0; i < arr.Count; i++)
                 {
-                    fourObj[i] = int.Parse(arr[i].ToString());
+                    sizes[i] = int.Parse(arr[i].ToString());
                 }
-                Size = fourObj;
+                Size = sizes;
             }
             else
             {

@@ -92,7 +92,7 @@ namespace C1.PdfImport
             }
             return GetCharObject(value);
         }
-        public virtual void RenderCharObject(CharObject charObject, TextState textState, PdfGraphicsState graphicsSate, C1.Win.Interop.Matrix containerTransform, IPdfPageRender pageRender, bool? preparePageText = null)
+        public virtual void RenderCharObject(CharObject charObject, TextState textState, PdfGraphicsState graphicsState, C1.Win.Interop.Matrix containerTransform, IPdfPageRender pageRender, bool? preparePageText = null)
         {
             object ascent, descent;
 
@@ -127,41 +127,41 @@ namespace C1.PdfImport
                 switch (renderModel)
                 {
                     case 0:
-                        SetFill(charObject, graphicsSate);
+                        SetFill(charObject, graphicsState);
                         break;
                     case 1:
-                        SetStroke(charObject, graphicsSate);
+                        SetStroke(charObject, graphicsState);
                         break;
                     case 2:
-                        SetFill(charObject, graphicsSate);
-                        SetStroke(charObject, graphicsSate);
+                        SetFill(charObject, graphicsState);
+                        SetStroke(charObject, graphicsState);
                         break;
                     case 4:
-                        SetFill(charObject, graphicsSate);
-                        SetTextToPathForClipping(charObject, graphicsSate);
+                        SetFill(charObject, graphicsState);
+                        SetTextToPathForClipping(charObject, graphicsState);
                         break;
                     case 5:
-                        SetStroke(charObject, graphicsSate);
-                        SetTextToPathForClipping(charObject, graphicsSate);
+                        SetStroke(charObject, graphicsState);
+                        SetTextToPathForClipping(charObject, graphicsState);
                         break;
                     case 6:
-                        SetFill(charObject, graphicsSate);
-                        SetStroke(charObject, graphicsSate);
-                        SetTextToPathForClipping(charObject, graphicsSate);
+                        SetFill(charObject, graphicsState);
+                        SetStroke(charObject, graphicsState);
+                        SetTextToPathForClipping(charObject, graphicsState);
                         break;
                     case 7:
-                        SetTextToPathForClipping(charObject, graphicsSate);
+                        SetTextToPathForClipping(charObject, graphicsState);
                         break;
                     default:
                         break;
                 }
             }
 
-            charObject.TransformMatrix = GetTextRenderMatrix(textState, graphicsSate, this, false);
+            charObject.TransformMatrix = GetTextRenderMatrix(textState, graphicsState, this, false);
 
             if (RenderTextWithTextBlock)
             {
-                ((CharObjectT)charObject).TransformMatrixForTextBlock = GetTextRenderMatrix(textState, graphicsSate, this, true);
+                ((CharObjectT)charObject).TransformMatrixForTextBlock = GetTextRenderMatrix(textState, graphicsState, this, true);
             }
 
             if (!RenderTextWithTextBlock && !preparePageText.HasValue)
@@ -176,44 +176,44 @@ namespace C1.PdfImport
             boundingMatrix = boundingMatrix.Multiply(containerTransform);
             charObject.BoundingRect = Util.GetBoundingRect(new C1.Win.Interop.Rect(new C1.Win.Interop.Point(0, 0), new C1.Win.Interop.Size(charObject.Width, Math.Max(1, (charObject.Ascent - 2 * charObject.Descent)/1000))), boundingMatrix);
         }
-        private void SetFill(CharObject charObject, PdfGraphicsState graphicsSate)
+        private void SetFill(CharObject charObject, PdfGraphicsState graphicsState)
         {
             charObject.IsFilled = true;
-            if (graphicsSate.Fill.A == 0 && graphicsSate.FillColorSpace == ColorSpace.Unsupported)
+            if (graphicsState.Fill.A == 0 && graphicsState.FillColorSpace == ColorSpace.Unsupported)
             {
-                System.Drawing.Color color = graphicsSate.Fill;
+                System.Drawing.Color color = graphicsState.Fill;
                 charObject.Fill = C1Colors.FromArgb(255, color.R, color.G, color.B);
             }
             else
             {
-                charObject.Fill = graphicsSate.Fill;
+                charObject.Fill = graphicsState.Fill;
             }
         }
-        private void SetStroke(CharObject charObject, PdfGraphicsState graphicsSate)
+        private void SetStroke(CharObject charObject, PdfGraphicsState graphicsState)
         {
             charObject.IsStroked = true;
-            if (graphicsSate.Stroke.A == 0 && graphicsSate.StrokeColorSpace == ColorSpace.Unsupported)
+            if (graphicsState.Stroke.A == 0 && graphicsState.StrokeColorSpace == ColorSpace.Unsupported)
             {
-                System.Drawing.Color color = graphicsSate.Stroke;
+                System.Drawing.Color color = graphicsState.Stroke;
                 charObject.Stroke = C1Colors.FromArgb(255, color.R, color.G, color.B);
             }
             else
             {
-                charObject.Stroke = graphicsSate.Stroke;
+                charObject.Stroke = graphicsState.Stroke;
             }
 
-            charObject.StrokeThickness = graphicsSate.StrokeThickness;
+            charObject.StrokeThickness = graphicsState.StrokeThickness;
         }
-        private void SetTextToPathForClipping(CharObject charObject, PdfGraphicsState graphicsSate)
+        private void SetTextToPathForClipping(CharObject charObject, PdfGraphicsState graphicsState)
         {
             if (RenderTextWithTextBlock)
             {
                 return;
             }
-            graphicsSate.TextToPathForClipping.Add(charObject as CharObjectF);
+            graphicsState.TextToPathForClipping.Add(charObject as CharObjectF);
         }
 
-        internal static C1.Win.Interop.Matrix GetTextRenderMatrix(TextState textState, PdfGraphicsState graphicsSate, PdfFont pdfFont, bool isTextBlock)
+        internal static C1.Win.Interop.Matrix GetTextRenderMatrix(TextState textState, PdfGraphicsState graphicsState, PdfFont pdfFont, bool isTextBlock)
         {
             var isTypeThree = (pdfFont is Type3) && !isTextBlock;
 
@@ -227,7 +227,7 @@ namespace C1.PdfImport
             }
             Tm.OffsetY = isTypeThree ? textState.Trise : textState.Tfs + textState.Trise;
 
-            return Tm.Multiply(textState.Tm).Multiply(graphicsSate.Matrix);
+            return Tm.Multiply(textState.Tm).Multiply(graphicsState.Matrix);
         }
 
         internal virtual void SetCharObjectToUnicode(CharObjectF charObject, PdfEncoding pdfEncoding)

@@ -405,17 +405,17 @@ namespace C1.PdfImport
                 var decoder = new org.jpedal.jbig2.JBIG2Decoder();
                 if (decodeParms != null)
                 {
-                    object jdObj = null;
-                    decodeParms.TryGetValue("/JBIG2Globals", out jdObj);
-                    if (jdObj != null)
+                    object globals = null;
+                    decodeParms.TryGetValue("/JBIG2Globals", out globals);
+                    if (globals != null)
                     {
-                        if (jdObj is PdfObject)
+                        if (globals is PdfObject)
                         {
-                            decoder.GlobalData = (jdObj as PdfObject).GetStreamData();                            
+                            decoder.GlobalData = (globals as PdfObject).GetStreamData();                            
                         }
-                        else if (jdObj is byte[])
+                        else if (globals is byte[])
                         {
-                            decoder.GlobalData = jdObj as byte[];
+                            decoder.GlobalData = globals as byte[];
                         }
                     }
                 }

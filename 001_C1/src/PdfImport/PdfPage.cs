@@ -692,7 +692,7 @@ namespace C1.PdfImport
             else
             {
                 IEnumerable<object> filters = fList is string ? new string[] { fList as string } : (IEnumerable<object>)fList;
-                data = Parser.GetBufferNew(br, "EI");
+                data = Parser.GetBufferBeforeToken(br, "EI");
                 Dictionary<string, object> decodeParams = null;
                 if (dic.TryGetValue("/DecodeParms", out fList) ||
                     dic.TryGetValue("/DP", out fList))
@@ -809,10 +809,10 @@ namespace C1.PdfImport
             PdfFont font = _tState.CurrentPdfFont;
             IEnumerable<CharObject> charObjs = font.GetCharObjects(bytes, _tState, Parser);
             var results = new List<CharObject>();
-            foreach (var char1 in charObjs)
+            foreach (var charObject in charObjs)
             {
-                font.RenderCharObject(char1, _tState, _gState, _pageTransform, null, true);
-                results.Add(char1);
+                font.RenderCharObject(charObject, _tState, _gState, _pageTransform, null, true);
+                results.Add(charObject);
             }//end foreach
             return results;
         }

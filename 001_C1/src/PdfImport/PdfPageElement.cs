@@ -1286,7 +1286,7 @@ namespace C1.PdfImport
         }
         private ColorSpace GetColorSpace(List<object> colorSpaceArray, ColorSpace originalSpace)
         {
-            var pdfObject1 = _page.PdfObject.GetPdfObject("/DeviceCMYK");
+            var deviceCMYK = _page.PdfObject.GetPdfObject("/DeviceCMYK");
             if (colorSpaceArray.Count == 4)
             {
                 if (colorSpaceArray[2] is string && (string)colorSpaceArray[2] == "/DeviceCMYK")
@@ -1345,7 +1345,7 @@ namespace C1.PdfImport
                     }
                 }
             }
-            if (pdfObject1 != null)
+            if (deviceCMYK != null)
             {
                 return ColorSpace.CMYK;
             }

@@ -300,7 +300,7 @@ namespace C1.PdfImport
 			return sb.ToString();
 		}
 
-		internal byte[] GetBufferNew(BinaryReader br, string endstring)
+		internal byte[] GetBufferBeforeToken(BinaryReader br, string endstring)
 		{
 			long initialPosition = br.BaseStream.Position;
 			long offset = -1;
