@@ -24,7 +24,7 @@ namespace C1.PdfImport
             {
                 if (cffTypeSourceParser == null)
                 {
-                    cffTypeSourceParser = font.CreateCCFFontSourceParser();
+                    cffTypeSourceParser = font.CreateCFFFontSourceParser();
                 }
                 return cffTypeSourceParser;
             }

@@ -12,10 +12,10 @@ namespace C1.PdfImport
             var width = 0.0;
             if (DicCharIndexWidth != null && DicCharIndexWidth.TryGetValue(charObject.CharID, out width))
             {
-                charObject.Width = width / 1000;
+                charObject.Width = width / TextState.FontFactor;
                 return;
             }
-            charObject.Width = DefaultWidth / 1000.0;
+            charObject.Width = DefaultWidth / TextState.FontFactor;
         }
 
         public Dictionary<int, double> DicCharIndexWidth = new Dictionary<int, double>();
@@ -27,7 +27,7 @@ namespace C1.PdfImport
             if (cObj != null)
                 return cObj.Width;
             if (DefaultWidth > 0)
-                return DefaultWidth / 1000.0;
+                return DefaultWidth / TextState.FontFactor;
             return -1;
         }
     }

@@ -326,7 +326,7 @@ namespace C1.PdfImport
         #endregion
 
         #region FontSourceParser for Embedded Font Program
-        public CFFTypeSourceParser CreateCCFFontSourceParser()
+        public CFFTypeSourceParser CreateCFFFontSourceParser()
         {
             try
             {

@@ -120,10 +120,10 @@ namespace C1.PdfImport
             }
             var items = name.Split(',');
             var fname = items[0].Trim();
-            var fffamily = GetFontFamily(fname);
-            if (fffamily != null)
+            var fontFamily = GetFontFamily(fname);
+            if (fontFamily != null)
             {
-                family = fffamily;
+                family = fontFamily;
             }
         }
 
@@ -433,7 +433,7 @@ namespace C1.PdfImport
 
         public void UpdateTm(double offset)
         {
-            var d = offset / 1000 * Tfs * Th / 100;
+            var d = offset / FontFactor * Tfs * Th / 100;
             var p1 = Tm.Transform(new Point(0, 0));
             var p2 = Tm.Transform(new Point(d, 0));
             var x = p1.X - p2.X;
@@ -521,7 +521,7 @@ namespace C1.PdfImport
 
         #endregion
 
-        #region Embeded Font methods
+        #region Embedded Font methods
 
         private static int Read16(byte[] data, int offset)
         {
@@ -620,8 +620,8 @@ namespace C1.PdfImport
 
                 try
                 {
-                    var _fullTempfolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-                    _fullTempfolder = Path.Combine(_fullTempfolder, "C1Fonts");
+                    var fontCacheFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+                    fontCacheFolder = Path.Combine(fontCacheFolder, "C1Fonts");
 
                     var data = fontFile.GetStreamData();
                     var sha1 = new SHA1CryptoServiceProvider().ComputeHash(data);
@@ -629,15 +629,15 @@ namespace C1.PdfImport
 
                     fontName = AddFontSourceName(fontName, data);
 
-                    string fullFontPath = Path.Combine(_fullTempfolder, fontName.Replace('?', '_') + hashValue + ".ttf");
+                    string fullFontPath = Path.Combine(fontCacheFolder, fontName.Replace('?', '_') + hashValue + ".ttf");
                     string fontFolder = "";
                     if (!File.Exists(fullFontPath))
                     {
-                        if (!Directory.Exists(_fullTempfolder))
+                        if (!Directory.Exists(fontCacheFolder))
                         {
-                            Directory.CreateDirectory(_fullTempfolder);
+                            Directory.CreateDirectory(fontCacheFolder);
                         }
-                        fontFolder = Path.Combine(_fullTempfolder, hashValue);
+                        fontFolder = Path.Combine(fontCacheFolder, hashValue);
                         if (!Directory.Exists(fontFolder))
                         {
                             Directory.CreateDirectory(fontFolder);
@@ -670,6 +670,6 @@ namespace C1.PdfImport
                 }
             }
         }
-        #endregion Embeded Font methods
+        #endregion Embedded Font methods
     }
 }

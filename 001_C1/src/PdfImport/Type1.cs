@@ -22,7 +22,7 @@ namespace C1.PdfImport
             {
                 if (cffTypeSourceParser == null)
                 {
-                    cffTypeSourceParser = CreateCCFFontSourceParser();
+                    cffTypeSourceParser = CreateCFFFontSourceParser();
                 }
                 return cffTypeSourceParser;
             }
