@@ -92,11 +92,11 @@ namespace C1.PdfImport
         {
             if (RenderImageByDecodeFilter(image, colorSpaceDict, pdfObject, data, filter, w, h))
                 return true;
-            bool imageMaskRendered = false;
-            var isMask = (bool)object.Equals((pdfObject.GetValue("/ImageMask") ?? pdfObject.GetValue("/IM")), "true");
+            bool imageRendered = false;
+            var isMask = object.Equals((pdfObject.GetValue("/ImageMask") ?? pdfObject.GetValue("/IM")), "true");
             if (isMask)
             {
-                imageMaskRendered = GetStencilMaskedPixels(image, pdfObject, w, h, data);
+                imageRendered = GetStencilMaskedPixels(image, pdfObject, w, h, data);
             }
             else
             {
@@ -131,13 +131,13 @@ namespace C1.PdfImport
                         colorSpaceName = csObj[0].ToString();
                     }
                 }
-                imageMaskRendered = RenderImageByColorSpace(image, colorSpaceDict, pdfObject, data, filter, w, h, colorSpaceName, false);
+                imageRendered = RenderImageByColorSpace(image, colorSpaceDict, pdfObject, data, filter, w, h, colorSpaceName, false);
             }
-            if (!imageMaskRendered)
+            if (!imageRendered)
             {
-                imageMaskRendered = GetImageSeparation(image, colorSpaceDict, pdfObject, w, h, data);
+                imageRendered = GetImageSeparation(image, colorSpaceDict, pdfObject, w, h, data);
             }
-            return imageMaskRendered;
+            return imageRendered;
         }
 
         /// <summary>
@@ -268,14 +268,14 @@ namespace C1.PdfImport
         /// <returns></returns>
         private static bool GetImageJPG2000(IPdfImage image, Dictionary<string, object> colorSpaceDict, PdfObject obj, int width, int height, byte[] data)
         {
-            int cl;
-            var byteArr = CSJ2K.J2kImage.FromBytes(data, out cl);
+            int components;
+            var byteArr = CSJ2K.J2kImage.FromBytes(data, out components);
             for (var line = 0; line < height; line++)
             {
                 for (var col = 0; col < width; col++)
                 {
                     byte a, r, g, b;
-                    if (cl == 1 || cl == 3) //RGB
+                    if (components == 1 || components == 3) //RGB
                     {
                         a = 255;
                         r = byteArr[line][col * 3];
@@ -443,7 +443,7 @@ namespace C1.PdfImport
         private static bool GetStencilMaskedPixels(IPdfImage image, PdfObject obj, int width, int height, byte[] data)
         {
 
-            var isMask = (bool)object.Equals((obj.GetValue("/ImageMask") ?? obj.GetValue("/IM")), "true");
+            var isMask = object.Equals((obj.GetValue("/ImageMask") ?? obj.GetValue("/IM")), "true");
 
             if (object.Equals((obj.GetValue("/BitsPerComponent") ?? obj.GetValue("/BPC")), "1")
                 || (obj.GetValue("/Decode") == null && isMask != false))
