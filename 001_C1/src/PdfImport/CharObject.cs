@@ -66,8 +66,7 @@ namespace C1.PdfImport
                 return false;
             double spaceDist;
             bool spaceExist;
-            var jarr = (BoundingRect);
-            spaceDist = jarr.Left - lastChar.BoundingRect.Right;
+            spaceDist = BoundingRect.Left - lastChar.BoundingRect.Right;
             spaceDist -= lastChar.Tc;
             // The gap minus character spacing is a break if it exceeds 1 unit, or if it overlaps
             // by more than half the previous glyph. Example: right 100, Tc 0.5, left 102 gives

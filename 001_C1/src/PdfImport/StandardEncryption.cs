@@ -15,7 +15,7 @@ namespace C1.PdfImport
             keyData.AddRange(paddedPassword);
             // Begin O Value
             keyData.AddRange(oValue);
-            // UStart P value
+            // Start P value
             keyData.Add((byte)(pValue & 0x000000FF));
             keyData.Add((byte)((pValue & 0x0000FF00) >> 8));
             keyData.Add((byte)((pValue & 0x00FF0000) >> 16));
@@ -84,7 +84,7 @@ namespace C1.PdfImport
                 {
                     for (var j = 0; j < initialOwnerKeyBytes.Length; ++j)
                     {
-                        key[j] = (byte) ((int) initialOwnerKeyBytes[j] ^ i);
+                        key[j] = (byte) (initialOwnerKeyBytes[j] ^ i);
                     }
                     RC4(ref oValue, key);
                 }
@@ -112,7 +112,7 @@ namespace C1.PdfImport
                 {
                     for (var j = 0; j < initialOwnerKeyBytes.Length; ++j)
                     {
-                        key[j] = (byte) ((int) initialOwnerKeyBytes[j] ^ i);
+                        key[j] = (byte) (initialOwnerKeyBytes[j] ^ i);
                     }
                     RC4(ref userPass, key);
                 }
@@ -165,7 +165,7 @@ namespace C1.PdfImport
                 {
                     for (var j = 0; j < generalKey.Length; ++j)
                     {
-                        hash[j] = (byte) ((int) generalKey[j] ^ i);
+                        hash[j] = (byte) (generalKey[j] ^ i);
                     }
                     RC4(ref result, hash);
                 }
