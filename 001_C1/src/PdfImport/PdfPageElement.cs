@@ -1189,10 +1189,10 @@ namespace C1.PdfImport
             }
 
             string fontName;
-            double radio;
+            double fontSize;
             bool boldFont, italicFont;
-            _tState.GetFontProperties(out fontName, out radio, out boldFont, out italicFont);
-            radio = 1.0;
+            _tState.GetFontProperties(out fontName, out fontSize, out boldFont, out italicFont);
+            fontSize = 1.0;
             var penColor = charObjects[0].Fill;
             var tmpMatrix = charObjects[0].TransformMatrix.Multiply(_renderTransform);
             _pageRender.Transform = new Matrix(tmpMatrix.M11 / PlatformIndependent.DPI, tmpMatrix.M12 / PlatformIndependent.DPI,
@@ -1200,7 +1200,7 @@ namespace C1.PdfImport
                 tmpMatrix.OffsetX + _pageRender.XOffset, tmpMatrix.OffsetY + _pageRender.YOffset);
             try
             {
-                _pageRender.DrawText(textStr.ToString(), ZeroRect.Location, fontName, radio, boldFont, italicFont, penColor);
+                _pageRender.DrawText(textStr.ToString(), ZeroRect.Location, fontName, fontSize, boldFont, italicFont, penColor);
             }
             finally
             {
@@ -1357,10 +1357,10 @@ namespace C1.PdfImport
             switch (colorSpace)
             {
                 case ColorSpace.Gray:
-                    double color1;
-                    if (TryPopDouble(out color1))
+                    double gray;
+                    if (TryPopDouble(out gray))
                     {
-                        var c1 = (byte)(color1 * 255);
+                        var c1 = (byte)(gray * 255);
                         b = c1;
                         g = c1;
                         r = c1;
@@ -1377,16 +1377,12 @@ namespace C1.PdfImport
                     break;
 
                 case ColorSpace.CMYK:
-                    double color1C, color1M, color1Y, color1K;
-                    if (TryPopDouble(out color1K) &&
-                        TryPopDouble(out color1Y) &&
-                        TryPopDouble(out color1M) &&
-                        TryPopDouble(out color1C))
+                    double c, m, y, k;
+                    if (TryPopDouble(out k) &&
+                        TryPopDouble(out y) &&
+                        TryPopDouble(out m) &&
+                        TryPopDouble(out c))
                     {
-                        var c = color1C;
-                        var m = color1M;
-                        var y = color1Y;
-                        var k = color1K;
                         double rp, bp, gp;
                         rp = c * (-4.387332384609988 * c + 54.48615194189176 * m + 18.82290502165302 * y + 212.25662451639585 * k - 285.2331026137004)
                             + m * (1.7149763477362134 * m - 5.6096736904047315 * y - 17.873870861415444 * k - 5.497006427196366)
@@ -1420,8 +1416,8 @@ namespace C1.PdfImport
                                 
                                 switch (f.Type)
                                 {
-                                    case 2:
-                                    case 0:
+                                    case PdfFunction.TYPE_2:
+                                    case PdfFunction.TYPE_0:
                                         var input = new[] { intent };
                                         var output = new double[4];
                                         f.calculate(input, 0, output, 0);
