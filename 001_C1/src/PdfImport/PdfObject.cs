@@ -561,7 +561,7 @@ namespace C1.PdfImport
         {
             MemoryStream outp = new MemoryStream();
             Boolean first = true;
-            var n1 = 0;
+            var high = 0;
             for (var i = 0; i < data.Length; i++)
             {
                 var ch = data[i] & 0xff;
@@ -573,13 +573,13 @@ namespace C1.PdfImport
                 if (n == -1)
                     throw new Exception("Illegal character in ASCIIHexDecode.");
                 if (first)
-                    n1 = n;
+                    high = n;
                 else
-                    outp.WriteByte((byte) ((n1 << 4) + n));
+                    outp.WriteByte((byte) ((high << 4) + n));
                 first = !first;
             }
             if (!first)
-                outp.WriteByte((byte)(n1 << 4));
+                outp.WriteByte((byte)(high << 4));
             return outp.ToArray();
         }
 

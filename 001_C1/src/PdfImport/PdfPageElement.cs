@@ -1646,13 +1646,13 @@ namespace C1.PdfImport
                     image.SetMask(maskImg);
                 }
             }
-            var maskIsSubtype = xObject.GetPdfObject("/Mask"); // the xObject Mask
-            if (maskIsSubtype != null)
+            var maskObject = xObject.GetPdfObject("/Mask"); // the xObject Mask
+            if (maskObject != null)
             {
-                var width = int.Parse(maskIsSubtype.GetString("/Width") ?? maskIsSubtype.GetString("/W"));
-                var height = int.Parse(maskIsSubtype.GetString("/Height") ?? maskIsSubtype.GetString("/H"));
+                var width = int.Parse(maskObject.GetString("/Width") ?? maskObject.GetString("/W"));
+                var height = int.Parse(maskObject.GetString("/Height") ?? maskObject.GetString("/H"));
                 var maskBitmap = _pageRender.CreateImage(width, height);
-                if (PdfImageDecoder.GetImage(maskBitmap, _page.PdfObject.GetResource("/ColorSpace"), maskIsSubtype))
+                if (PdfImageDecoder.GetImage(maskBitmap, _page.PdfObject.GetResource("/ColorSpace"), maskObject))
                 {
                     image.SetMask(maskBitmap);
                 }
@@ -1736,10 +1736,10 @@ namespace C1.PdfImport
             if (maskObject != null && object.Equals(maskObject.GetValue("/Subtype"),
                                                       "/Image"))
             {
-                var maskXObject = PdfImageDecoder.GetImageMask(_pageRender, maskObject);
-                if (maskXObject != null)
+                var maskImage = PdfImageDecoder.GetImageMask(_pageRender, maskObject);
+                if (maskImage != null)
                 {
-                    return maskXObject;
+                    return maskImage;
                 }
             }
             return null;
