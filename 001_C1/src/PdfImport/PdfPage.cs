@@ -327,9 +327,9 @@ namespace C1.PdfImport
                                 continue;
                             PdfObject xobject = null;
                             string name = _stack.Pop() as string;
-                            object _xObj = null;
-                            if (xobjects.TryGetValue(name, out _xObj))
-                                xobject = _xObj as PdfObject;
+                            object xobjectValue = null;
+                            if (xobjects.TryGetValue(name, out xobjectValue))
+                                xobject = xobjectValue as PdfObject;
                             if (xobject == null)
                                 continue;
                             if (Equals(xobject.GetValue("/Subtype"), "/Form") && _activeForms.Add(xobject))
@@ -337,8 +337,8 @@ namespace C1.PdfImport
                                 try
                                 {
                                     var data = GetContentData(xobject);
-                                    var _stream = new MemoryStream(data);
-                                    using (var xObjectBr = new BinaryReader(_stream, Encoding.Default))
+                                    var xobjectStream = new MemoryStream(data);
+                                    using (var xObjectBr = new BinaryReader(xobjectStream, Encoding.Default))
                                     {
                                         var tempObj = PdfObject;
                                         var tempRef = xobject.PageParentForXObject;
@@ -787,9 +787,9 @@ namespace C1.PdfImport
             for (int i = 0; i < objs.Count; i++)
             {
                 var obj = objs[i];
-                var _bytes = obj as byte[];
-                if (_bytes != null)
-                    pdfCharObjs.AddRange(RenderText(_bytes));
+                var textBytes = obj as byte[];
+                if (textBytes != null)
+                    pdfCharObjs.AddRange(RenderText(textBytes));
                 else
                 {
                     //偏移
