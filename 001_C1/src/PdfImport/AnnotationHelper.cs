@@ -19,7 +19,7 @@ namespace C1.PdfImport
         /// <summary>
         /// Gets whether the annotation is a highlight markup.
         /// </summary>
-        public static bool IsHighLight(Dictionary<string, object> annot)
+        public static bool IsHighlight(Dictionary<string, object> annot)
         {
             return IsSubtype(annot, PdfParser.HIGHLIGHT);
         }

@@ -16,12 +16,12 @@ namespace C1.PdfImport
             PdfObject = parser.Objects[idFirst];
             _parser = parser;
             _children = new List<PdfOutlineNode>();
-            var nextPObj = PdfObject.GetPdfObject("/First");
-            while (nextPObj != null)
+            var child = PdfObject.GetPdfObject("/First");
+            while (child != null)
             {
-                var node = new PdfOutlineNode(parser, nextPObj.ID);
+                var node = new PdfOutlineNode(parser, child.ID);
                 _children.Add(node);
-                nextPObj = node.Next;
+                child = node.Next;
             }
             Next = PdfObject.GetPdfObject("/Next");
         }
@@ -162,9 +162,9 @@ namespace C1.PdfImport
                 var page = TargetPage;
                 if (list != null && list.Count > 3 && list[0] is PdfObject && object.Equals(list[1], "/XYZ") && page != null)
                 {
-                    double half = 0;
-                    if (double.TryParse(list[3].ToString(), out half))
-                        return page.PageRectangle.Height - half;
+                    double top = 0;
+                    if (double.TryParse(list[3].ToString(), out top))
+                        return page.PageRectangle.Height - top;
                 }
                 return 0;
             }

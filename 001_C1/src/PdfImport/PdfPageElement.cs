@@ -1524,7 +1524,7 @@ namespace C1.PdfImport
                 {
                     InitialAcroForm(br, annot);
                 }
-                else if (AnnotationHelper.IsHighLight(annot))
+                else if (AnnotationHelper.IsHighlight(annot))
                 {
                     AddHighlightStickyNote(br, annot);
                 }
