@@ -60,14 +60,13 @@ namespace C1.PdfImport
         /// Reports a word break between lastChar and this one. A null lastChar never counts as a
         /// break.
         /// </summary>
-        public bool IsFarawayFromlastChar(CharObject lastChar)
+        public bool IsFarAwayFromLastChar(CharObject lastChar)
         {
             if (lastChar == null)
                 return false;
             double spaceDist;
             bool spaceExist;
-            var jarr = (BoundingRect);
-            spaceDist = jarr.Left - lastChar.BoundingRect.Right;
+            spaceDist = BoundingRect.Left - lastChar.BoundingRect.Right;
             spaceDist -= lastChar.Tc;
             // The gap minus character spacing is a break if it exceeds 1 unit, or if it overlaps
             // by more than half the previous glyph. Example: right 100, Tc 0.5, left 102 gives

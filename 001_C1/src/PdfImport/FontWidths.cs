@@ -12,22 +12,22 @@ namespace C1.PdfImport
             var width = 0.0;
             if (DicCharIndexWidth != null && DicCharIndexWidth.TryGetValue(charObject.CharID, out width))
             {
-                charObject.Width = width / 1000;
+                charObject.Width = width / TextState.FontFactor;
                 return;
             }
-            charObject.Width = DefaultWidth / 1000.0;
+            charObject.Width = DefaultWidth / TextState.FontFactor;
         }
 
         public Dictionary<int, double> DicCharIndexWidth = new Dictionary<int, double>();
         public Dictionary<int, CharObject> DicCharObjects = new Dictionary<int, CharObject>();
-        internal double GetWidthbyChar(int cid)
+        internal double GetWidthByChar(int cid)
         {
             CharObject cObj = null;
             DicCharObjects.TryGetValue(cid, out cObj);
             if (cObj != null)
                 return cObj.Width;
             if (DefaultWidth > 0)
-                return DefaultWidth / 1000.0;
+                return DefaultWidth / TextState.FontFactor;
             return -1;
         }
     }

@@ -92,11 +92,11 @@ namespace C1.PdfImport
         {
             if (RenderImageByDecodeFilter(image, colorSpaceDict, pdfObject, data, filter, w, h))
                 return true;
-            bool imageMaskRendered = false;
-            var isMask = (bool)object.Equals((pdfObject.GetValue("/ImageMask") ?? pdfObject.GetValue("/IM")), "true");
+            bool imageRendered = false;
+            var isMask = object.Equals((pdfObject.GetValue("/ImageMask") ?? pdfObject.GetValue("/IM")), "true");
             if (isMask)
             {
-                imageMaskRendered = GetStencilMaskedPixels(image, pdfObject, w, h, data);
+                imageRendered = GetStencilMaskedPixels(image, pdfObject, w, h, data);
             }
             else
             {
@@ -131,13 +131,13 @@ namespace C1.PdfImport
                         colorSpaceName = csObj[0].ToString();
                     }
                 }
-                imageMaskRendered = RenderImageByColorSpace(image, colorSpaceDict, pdfObject, data, filter, w, h, colorSpaceName, false);
+                imageRendered = RenderImageByColorSpace(image, colorSpaceDict, pdfObject, data, filter, w, h, colorSpaceName, false);
             }
-            if (!imageMaskRendered)
+            if (!imageRendered)
             {
-                imageMaskRendered = GetImageSeparation(image, colorSpaceDict, pdfObject, w, h, data);
+                imageRendered = GetImageSeparation(image, colorSpaceDict, pdfObject, w, h, data);
             }
-            return imageMaskRendered;
+            return imageRendered;
         }
 
         /// <summary>
@@ -154,32 +154,32 @@ namespace C1.PdfImport
         /// <returns></returns>
         private static bool RenderImageByDecodeFilter(IPdfImage image, Dictionary<string, object> colorSpaceDict, PdfObject obj, byte[] data, string filter, int w, int h)
         {
-            bool imageRenderl = false;
+            bool imageRendered = false;
 
 
 
             if (filter == "/JPXDecode")
             {
-                imageRenderl = GetImageJPG2000(image, colorSpaceDict, obj, w, h, data);
+                imageRendered = GetImageJPG2000(image, colorSpaceDict, obj, w, h, data);
             }
             if (image != null)
             {
                 if (filter == "/CCITTFaxDecode" || filter == "/CCF" || filter == "/RunLengthDecode"
                     || filter == "/RL" || filter == "/JBIG2Decode")
                 {
-                    imageRenderl = GetImageMonochrome(image, obj, w, h, data);
+                    imageRendered = GetImageMonochrome(image, obj, w, h, data);
                 }
             }
 
-            if (!imageRenderl)
+            if (!imageRendered)
             {
                 if (filter == "/FlateDecode" || filter == "/Fl")
                 {
-                    imageRenderl = GetStencilMaskedPixels(image, obj, w, h, data);
+                    imageRendered = GetStencilMaskedPixels(image, obj, w, h, data);
                 }
             }
 
-            return imageRenderl;
+            return imageRendered;
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace C1.PdfImport
         /// <returns></returns>
         private static bool RenderImageByColorSpace(IPdfImage image, Dictionary<string, object> colorSpaceDict, PdfObject obj, byte[] data, string filter, int w, int h, string colorSpaceName, bool fromICCBased)
         {
-            bool imageRenderl = false;
+            bool imageRendered = false;
 
             switch (colorSpaceName)
             {
@@ -204,33 +204,33 @@ namespace C1.PdfImport
                 case "/G":
                     if (filter == "/DCTDecode")
                     {
-                        imageRenderl = image.Load(data);
+                        imageRendered = image.Load(data);
                         break;
                     }
-                    imageRenderl = GetImageDeviceGray(image, obj, w, h, new MemoryStream(data), false, fromICCBased);
+                    imageRendered = GetImageDeviceGray(image, obj, w, h, new MemoryStream(data), false, fromICCBased);
                     break;
                 case "/DeviceRGB":
                 case "/RGB":
-                    imageRenderl = GetImageRGB(image, obj, w, h, data);
+                    imageRendered = GetImageRGB(image, obj, w, h, data);
                     break;
                 case "/DeviceCMYK":
                 case "/CMYK":
                 case "/CalCMYK":
-                    imageRenderl = GetImageCMYK(image, obj, w, h, data);
+                    imageRendered = GetImageCMYK(image, obj, w, h, data);
                     break;
                 case "/ICCBased":
-                    imageRenderl = GetImageICCBased(image, colorSpaceDict, obj, data, filter, w, h);
+                    imageRendered = GetImageICCBased(image, colorSpaceDict, obj, data, filter, w, h);
                     break;
                 case "/Indexed":
                 case "/I":
                     {
-                        imageRenderl = GetImageIndexed(image, colorSpaceDict, obj, w, h, data);
+                        imageRendered = GetImageIndexed(image, colorSpaceDict, obj, w, h, data);
                     }
                     break;
                 default:
                     break;
             }
-            return imageRenderl;
+            return imageRendered;
 
         }
 
@@ -268,14 +268,14 @@ namespace C1.PdfImport
         /// <returns></returns>
         private static bool GetImageJPG2000(IPdfImage image, Dictionary<string, object> colorSpaceDict, PdfObject obj, int width, int height, byte[] data)
         {
-            int cl;
-            var byteArr = CSJ2K.J2kImage.FromBytes(data, out cl);
+            int components;
+            var byteArr = CSJ2K.J2kImage.FromBytes(data, out components);
             for (var line = 0; line < height; line++)
             {
                 for (var col = 0; col < width; col++)
                 {
                     byte a, r, g, b;
-                    if (cl == 1 || cl == 3) //RGB
+                    if (components == 1 || components == 3) //RGB
                     {
                         a = 255;
                         r = byteArr[line][col * 3];
@@ -443,7 +443,7 @@ namespace C1.PdfImport
         private static bool GetStencilMaskedPixels(IPdfImage image, PdfObject obj, int width, int height, byte[] data)
         {
 
-            var isMask = (bool)object.Equals((obj.GetValue("/ImageMask") ?? obj.GetValue("/IM")), "true");
+            var isMask = object.Equals((obj.GetValue("/ImageMask") ?? obj.GetValue("/IM")), "true");
 
             if (object.Equals((obj.GetValue("/BitsPerComponent") ?? obj.GetValue("/BPC")), "1")
                 || (obj.GetValue("/Decode") == null && isMask != false))

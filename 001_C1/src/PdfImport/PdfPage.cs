@@ -327,9 +327,9 @@ namespace C1.PdfImport
                                 continue;
                             PdfObject xobject = null;
                             string name = _stack.Pop() as string;
-                            object _xObj = null;
-                            if (xobjects.TryGetValue(name, out _xObj))
-                                xobject = _xObj as PdfObject;
+                            object xobjectValue = null;
+                            if (xobjects.TryGetValue(name, out xobjectValue))
+                                xobject = xobjectValue as PdfObject;
                             if (xobject == null)
                                 continue;
                             if (Equals(xobject.GetValue("/Subtype"), "/Form") && _activeForms.Add(xobject))
@@ -337,8 +337,8 @@ namespace C1.PdfImport
                                 try
                                 {
                                     var data = GetContentData(xobject);
-                                    var _stream = new MemoryStream(data);
-                                    using (var xObjectBr = new BinaryReader(_stream, Encoding.Default))
+                                    var xobjectStream = new MemoryStream(data);
+                                    using (var xObjectBr = new BinaryReader(xobjectStream, Encoding.Default))
                                     {
                                         var tempObj = PdfObject;
                                         var tempRef = xobject.PageParentForXObject;
@@ -586,14 +586,14 @@ namespace C1.PdfImport
         {
             object obj = null;
             annot.TryGetValue("/AP", out obj);
-            var obj1 = obj as Dictionary<string, object>;
-            if (obj1 == null)
+            var ap = obj as Dictionary<string, object>;
+            if (ap == null)
                 return;
-            obj1.TryGetValue("/N", out obj);
+            ap.TryGetValue("/N", out obj);
             var pdfObj = obj as PdfObject;
             if (pdfObj == null)
                 return;
-            if (AnnotationHelper.IsWiget(annot) == true &&
+            if (AnnotationHelper.IsWidget(annot) == true &&
                 AnnotationHelper.GetFieldType(annot) == "/Sig" &&
                 _activeForms.Add(pdfObj))
             {
@@ -692,7 +692,7 @@ namespace C1.PdfImport
             else
             {
                 IEnumerable<object> filters = fList is string ? new string[] { fList as string } : (IEnumerable<object>)fList;
-                data = Parser.GetBufferNew(br, "EI");
+                data = Parser.GetBufferBeforeToken(br, "EI");
                 Dictionary<string, object> decodeParams = null;
                 if (dic.TryGetValue("/DecodeParms", out fList) ||
                     dic.TryGetValue("/DP", out fList))
@@ -787,14 +787,14 @@ namespace C1.PdfImport
             for (int i = 0; i < objs.Count; i++)
             {
                 var obj = objs[i];
-                var _bytes = obj as byte[];
-                if (_bytes != null)
-                    pdfCharObjs.AddRange(RenderText(_bytes));
+                var textBytes = obj as byte[];
+                if (textBytes != null)
+                    pdfCharObjs.AddRange(RenderText(textBytes));
                 else
                 {
                     //偏移
-                    double _offsite = Util.ParseDouble(obj.ToString());
-                    _tState.UpdateTm(_offsite);
+                    double offset = Util.ParseDouble(obj.ToString());
+                    _tState.UpdateTm(offset);
                 }
             }
             _pdfTextPage.Add(pdfCharObjs);
@@ -809,10 +809,10 @@ namespace C1.PdfImport
             PdfFont font = _tState.CurrentPdfFont;
             IEnumerable<CharObject> charObjs = font.GetCharObjects(bytes, _tState, Parser);
             var results = new List<CharObject>();
-            foreach (var char1 in charObjs)
+            foreach (var charObject in charObjs)
             {
-                font.RenderCharObject(char1, _tState, _gState, _pageTransform, null, true);
-                results.Add(char1);
+                font.RenderCharObject(charObject, _tState, _gState, _pageTransform, null, true);
+                results.Add(charObject);
             }//end foreach
             return results;
         }

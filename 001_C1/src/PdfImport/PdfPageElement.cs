@@ -23,7 +23,7 @@ namespace C1.PdfImport
         private Matrix _renderTransform;
         private double _height, _width;
         private string _currentFunctionKey;
-        private TextState _pretState;
+        private TextState _lastTextState;
         private PdfGraphicsState _gState = new PdfGraphicsState();
         Stack<TextState> _tsStack = new Stack<TextState>();
         Stack<PdfGraphicsState> _gsStack = new Stack<PdfGraphicsState>();
@@ -136,7 +136,7 @@ namespace C1.PdfImport
                 ProcessAnnotation(annot);
             }
         }
-        private bool RunLoop(BinaryReader reader, TimeSpan timeOut, Func<string, bool> onExectuingCommand = null)
+        private bool RunLoop(BinaryReader reader, TimeSpan timeOut, Func<string, bool> onExecutingCommand = null)
         {
             var start = DateTime.Now;
             do
@@ -150,7 +150,7 @@ namespace C1.PdfImport
                 }
                 if (token is string && PdfParser.Operators.ContainsKey(token.ToString()))
                 {
-                    if (onExectuingCommand == null || onExectuingCommand(token as string))
+                    if (onExecutingCommand == null || onExecutingCommand(token as string))
                     {
                         ExecuteCommand(token.ToString(), reader);
                     }
@@ -235,10 +235,10 @@ namespace C1.PdfImport
             var pdfObject = value as PdfObject;
             if (pdfObject == null)
             {
-                var annotResDic1 = value as Dictionary<string, object>;
-                if (annotResDic1 != null && annotResDic1.Count > 0)
+                var appearanceStates = value as Dictionary<string, object>;
+                if (appearanceStates != null && appearanceStates.Count > 0)
                 {
-                    pdfObject = annotResDic1.Values.ToArray()[0] as PdfObject;
+                    pdfObject = appearanceStates.Values.ToArray()[0] as PdfObject;
                 }
             }
             if (pdfObject == null)
@@ -407,7 +407,7 @@ namespace C1.PdfImport
                     break;
 
                 case "ET":    // EndText 
-                    _pretState = _tState.Clone();
+                    _lastTextState = _tState.Clone();
                     _prePdfObject = null;
                     _preToken = null;
                     break;
@@ -488,10 +488,10 @@ namespace C1.PdfImport
 
                 case "\"":    // SetSpacingMoveToNextLineAndShowText 
                     {
-                        var obj20 = _stack.Pop();
+                        var text = _stack.Pop();
                         _tState.Tc = PopDouble();
                         _tState.Tw = PopDouble();
-                        _stack.Push(obj20);
+                        _stack.Push(text);
                         MoveTextPositionToNextLine();
                         ShowTj();
                         _prePdfObject = fontObject;
@@ -622,11 +622,11 @@ namespace C1.PdfImport
                     InvokeXObject();
                     break;
 
-                case "MP":    // DesignatedMarkedContetPoint 
-                case "DP":    // DesignatedMarkedContetPointWithProperty 
-                case "BMC":   // BeginMarkedContetPoint 
-                case "BDC":   // BeginMarkedContetPointWithProperty 
-                case "EMC":   // EndMarkedContetPoint 
+                case "MP":    // DesignatedMarkedContentPoint 
+                case "DP":    // DesignatedMarkedContentPointWithProperty 
+                case "BMC":   // BeginMarkedContentPoint 
+                case "BDC":   // BeginMarkedContentPointWithProperty 
+                case "EMC":   // EndMarkedContentPoint 
                     break;
                 case "BX":    // Skip 
                 case "EX":    // Skip 
@@ -731,7 +731,7 @@ namespace C1.PdfImport
                     _gState.Fill = C1.Win.Interop.C1Colors.FromArgb(a, c.R, c.G, c.B);
                     break;
 
-                case "/LW":     // StokeThickness 
+                case "/LW":     // StrokeThickness 
                     if (!success)
                         break;
                     _gState.StrokeThickness = d;
@@ -987,8 +987,8 @@ namespace C1.PdfImport
         }
         private void MoveTextPositionToNextLine()
         {
-            _stack.Push((object)0);
-            _stack.Push((object)-_tState.Tl);
+            _stack.Push(0);
+            _stack.Push(-_tState.Tl);
             MoveTextPosition(false);
         }
         private void SetTextMatrix()
@@ -1057,7 +1057,7 @@ namespace C1.PdfImport
         }
         private void ShowCharObjects(CharObject[] charObjects, double totalDis = 0)
         {
-            Action<bool, CharObject[]> onSplitedGroup = (isChars, charObjs) =>
+            Action<bool, CharObject[]> onSplitGroup = (isChars, charObjs) =>
             {
                 var Tch = _tState.Tc / _tState.Tfs; // character spacing
                 var Tws = _tState.Tw / _tState.Tfs; // word spacing
@@ -1089,19 +1089,19 @@ namespace C1.PdfImport
             {
                 for (int j = 0; j < charObjects.Length; j++)
                 {
-                    SplitCharObjects(new CharObject[] { charObjects[j] }, onSplitedGroup, mergeSpaceCount);
+                    SplitCharObjects(new CharObject[] { charObjects[j] }, onSplitGroup, mergeSpaceCount);
                 }
             }
             else if (ValidateNeedSplitChars(charObjects))
             {
                 for (int j = 0; j < charObjects.Length; j++)
                 {
-                    SplitCharObjects(new CharObject[] { charObjects[j] }, onSplitedGroup, mergeSpaceCount);
+                    SplitCharObjects(new CharObject[] { charObjects[j] }, onSplitGroup, mergeSpaceCount);
                 }
             }
             else
             {
-                SplitCharObjects(charObjects, onSplitedGroup, mergeSpaceCount);
+                SplitCharObjects(charObjects, onSplitGroup, mergeSpaceCount);
             }
         }
 
@@ -1129,37 +1129,37 @@ namespace C1.PdfImport
             }
             return false;
         }
-        private void SplitCharObjects(CharObject[] charObjects, Action<bool, CharObject[]> onSplitedGroup, int mergeSpaceCount)
+        private void SplitCharObjects(CharObject[] charObjects, Action<bool, CharObject[]> onSplitGroup, int mergeSpaceCount)
         {
-            List<CharObject> width_group = new List<CharObject>();
-            List<CharObject> width_spaces = new List<CharObject>();
+            List<CharObject> charGroup = new List<CharObject>();
+            List<CharObject> spaceRun = new List<CharObject>();
             for (int j = 0; j < charObjects.Length; j++)
             {
                 var temp = charObjects[j];
-                var conSpaces = GetSpaceCharCount(charObjects, j, width_spaces);
+                var conSpaces = GetSpaceCharCount(charObjects, j, spaceRun);
                 if (conSpaces >= mergeSpaceCount)
                 {
-                    if (width_group.Count > 0)
+                    if (charGroup.Count > 0)
                     {
-                        onSplitedGroup(true, width_group.ToArray());
-                        width_group.Clear();
+                        onSplitGroup(true, charGroup.ToArray());
+                        charGroup.Clear();
                     }
                     j = j + conSpaces - 1;
-                    onSplitedGroup(false, width_spaces.ToArray());
-                    width_spaces.Clear();
+                    onSplitGroup(false, spaceRun.ToArray());
+                    spaceRun.Clear();
                     continue;
                 }
                 else if (conSpaces > 0)
                 {
-                    width_group.AddRange(width_spaces);
-                    width_spaces.Clear();
+                    charGroup.AddRange(spaceRun);
+                    spaceRun.Clear();
                     continue;
                 }
-                width_group.Add(temp);
+                charGroup.Add(temp);
             }
-            if (width_group.Count > 0)
+            if (charGroup.Count > 0)
             {
-                onSplitedGroup(true, width_group.ToArray());
+                onSplitGroup(true, charGroup.ToArray());
             }
         }
         private int GetSpaceCharCount(CharObject[] charObjects, int startIndex, List<CharObject> outSpaceObjects)
@@ -1189,10 +1189,10 @@ namespace C1.PdfImport
             }
 
             string fontName;
-            double radio;
+            double fontSize;
             bool boldFont, italicFont;
-            _tState.GetFontProperties(out fontName, out radio, out boldFont, out italicFont);
-            radio = 1.0;
+            _tState.GetFontProperties(out fontName, out fontSize, out boldFont, out italicFont);
+            fontSize = 1.0;
             var penColor = charObjects[0].Fill;
             var tmpMatrix = charObjects[0].TransformMatrix.Multiply(_renderTransform);
             _pageRender.Transform = new Matrix(tmpMatrix.M11 / PlatformIndependent.DPI, tmpMatrix.M12 / PlatformIndependent.DPI,
@@ -1200,7 +1200,7 @@ namespace C1.PdfImport
                 tmpMatrix.OffsetX + _pageRender.XOffset, tmpMatrix.OffsetY + _pageRender.YOffset);
             try
             {
-                _pageRender.DrawText(textStr.ToString(), ZeroRect.Location, fontName, radio, boldFont, italicFont, penColor);
+                _pageRender.DrawText(textStr.ToString(), ZeroRect.Location, fontName, fontSize, boldFont, italicFont, penColor);
             }
             finally
             {
@@ -1284,9 +1284,9 @@ namespace C1.PdfImport
             }
             return ColorSpace.Unsupported;
         }
-        private ColorSpace GetColorSpace(List<object> colorSpaceArray, ColorSpace oringnalSpace)
+        private ColorSpace GetColorSpace(List<object> colorSpaceArray, ColorSpace originalSpace)
         {
-            var pdfObject1 = _page.PdfObject.GetPdfObject("/DeviceCMYK");
+            var deviceCMYK = _page.PdfObject.GetPdfObject("/DeviceCMYK");
             if (colorSpaceArray.Count == 4)
             {
                 if (colorSpaceArray[2] is string && (string)colorSpaceArray[2] == "/DeviceCMYK")
@@ -1345,11 +1345,11 @@ namespace C1.PdfImport
                     }
                 }
             }
-            if (pdfObject1 != null)
+            if (deviceCMYK != null)
             {
                 return ColorSpace.CMYK;
             }
-            return oringnalSpace;
+            return originalSpace;
         }
         private System.Drawing.Color PopColor(byte alpha, ColorSpace colorSpace)
         {
@@ -1357,10 +1357,10 @@ namespace C1.PdfImport
             switch (colorSpace)
             {
                 case ColorSpace.Gray:
-                    double color1;
-                    if (TryPopDouble(out color1))
+                    double gray;
+                    if (TryPopDouble(out gray))
                     {
-                        var c1 = (byte)(color1 * 255);
+                        var c1 = (byte)(gray * 255);
                         b = c1;
                         g = c1;
                         r = c1;
@@ -1377,16 +1377,12 @@ namespace C1.PdfImport
                     break;
 
                 case ColorSpace.CMYK:
-                    double color1C, color1M, color1Y, color1K;
-                    if (TryPopDouble(out color1K) &&
-                        TryPopDouble(out color1Y) &&
-                        TryPopDouble(out color1M) &&
-                        TryPopDouble(out color1C))
+                    double c, m, y, k;
+                    if (TryPopDouble(out k) &&
+                        TryPopDouble(out y) &&
+                        TryPopDouble(out m) &&
+                        TryPopDouble(out c))
                     {
-                        var c = color1C;
-                        var m = color1M;
-                        var y = color1Y;
-                        var k = color1K;
                         double rp, bp, gp;
                         rp = c * (-4.387332384609988 * c + 54.48615194189176 * m + 18.82290502165302 * y + 212.25662451639585 * k - 285.2331026137004)
                             + m * (1.7149763477362134 * m - 5.6096736904047315 * y - 17.873870861415444 * k - 5.497006427196366)
@@ -1420,8 +1416,8 @@ namespace C1.PdfImport
                                 
                                 switch (f.Type)
                                 {
-                                    case 2:
-                                    case 0:
+                                    case PdfFunction.TYPE_2:
+                                    case PdfFunction.TYPE_0:
                                         var input = new[] { intent };
                                         var output = new double[4];
                                         f.calculate(input, 0, output, 0);
@@ -1498,7 +1494,7 @@ namespace C1.PdfImport
                 var yMin = Util.ParseDouble(xformBBoxValue[1]);
                 var xMax = Util.ParseDouble(xformBBoxValue[2]);
                 var yMax = Util.ParseDouble(xformBBoxValue[3]);
-                if (annot != null && AnnotationHelper.IsWiget(annot))
+                if (annot != null && AnnotationHelper.IsWidget(annot))
                 {
                     if (xMax == 0 || yMax == 0)
                     {
@@ -1524,13 +1520,13 @@ namespace C1.PdfImport
                 {
                     RunLoop(br, TimeSpan.Zero);
                 }
-                else if (AnnotationHelper.IsWiget(annot) && AnnotationHelper.GetFieldType(annot) != "/Sig")
+                else if (AnnotationHelper.IsWidget(annot) && AnnotationHelper.GetFieldType(annot) != "/Sig")
                 {
                     InitialAcroForm(br, annot);
                 }
-                else if (AnnotationHelper.IsHighLight(annot))
+                else if (AnnotationHelper.IsHighlight(annot))
                 {
-                    AddHightlightStickyNote(br, annot);
+                    AddHighlightStickyNote(br, annot);
                 }
                 else if (AnnotationHelper.IsText(annot))
                 {
@@ -1576,7 +1572,7 @@ namespace C1.PdfImport
         {
             RunLoop(br, TimeSpan.Zero);
         }
-        private void AddHightlightStickyNote(BinaryReader br, Dictionary<string, object> annot)
+        private void AddHighlightStickyNote(BinaryReader br, Dictionary<string, object> annot)
         {
             RunLoop(br, TimeSpan.Zero);
         }
@@ -1650,13 +1646,13 @@ namespace C1.PdfImport
                     image.SetMask(maskImg);
                 }
             }
-            var maskIsSubtype = xObject.GetPdfObject("/Mask"); // the xObject Mask
-            if (maskIsSubtype != null)
+            var maskObject = xObject.GetPdfObject("/Mask"); // the xObject Mask
+            if (maskObject != null)
             {
-                var width = int.Parse(maskIsSubtype.GetString("/Width") ?? maskIsSubtype.GetString("/W"));
-                var height = int.Parse(maskIsSubtype.GetString("/Height") ?? maskIsSubtype.GetString("/H"));
+                var width = int.Parse(maskObject.GetString("/Width") ?? maskObject.GetString("/W"));
+                var height = int.Parse(maskObject.GetString("/Height") ?? maskObject.GetString("/H"));
                 var maskBitmap = _pageRender.CreateImage(width, height);
-                if (PdfImageDecoder.GetImage(maskBitmap, _page.PdfObject.GetResource("/ColorSpace"), maskIsSubtype))
+                if (PdfImageDecoder.GetImage(maskBitmap, _page.PdfObject.GetResource("/ColorSpace"), maskObject))
                 {
                     image.SetMask(maskBitmap);
                 }
@@ -1740,10 +1736,10 @@ namespace C1.PdfImport
             if (maskObject != null && object.Equals(maskObject.GetValue("/Subtype"),
                                                       "/Image"))
             {
-                var maskXObject = PdfImageDecoder.GetImageMask(_pageRender, maskObject);
-                if (maskXObject != null)
+                var maskImage = PdfImageDecoder.GetImageMask(_pageRender, maskObject);
+                if (maskImage != null)
                 {
-                    return maskXObject;
+                    return maskImage;
                 }
             }
             return null;
