@@ -321,35 +321,35 @@ namespace C1.PdfFont.OpenType
                     int dyc = charString.Operands.GetFirstAsInt();
                     int dyd = charString.Operands.GetFirstAsInt();
                     int dxe = charString.Operands.GetFirstAsInt();
-                    int dyf = charString.Operands.GetFirstAsInt();
+                    int dye = charString.Operands.GetFirstAsInt();
                     int dxf = charString.Operands.GetFirstAsInt();
-                    int dxc = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
+                    int dyf = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
                     CurveTo(charString, dxa, 0, dxb, dyb, 0, dyc);
-                    CurveTo(charString, 0, dyd, dxe, dyf, dxf, dxc);
+                    CurveTo(charString, 0, dyd, dxe, dye, dxf, dyf);
                 }
             }
             else
             {
-                int dy1 = charString.Operands.GetFirstAsInt();
-                int dxa = charString.Operands.GetFirstAsInt();
-                int dyb = charString.Operands.GetFirstAsInt();
-                int dxb = charString.Operands.GetFirstAsInt();
-                int dxc = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
-                CurveTo(charString, dy1, 0, dxa, dyb, dxc, dxb);
+                int dx1 = charString.Operands.GetFirstAsInt();
+                int dx2 = charString.Operands.GetFirstAsInt();
+                int dy2 = charString.Operands.GetFirstAsInt();
+                int dy3 = charString.Operands.GetFirstAsInt();
+                int dxf = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
+                CurveTo(charString, dx1, 0, dx2, dy2, dxf, dy3);
 
                 while (charString.Operands.Count / 8 > 0)
                 {
                     int dya = charString.Operands.GetFirstAsInt();
-                    int dxb1 = charString.Operands.GetFirstAsInt();
-                    int dyb1 = charString.Operands.GetFirstAsInt();
-                    int dxc1 = charString.Operands.GetFirstAsInt();
+                    int dxb = charString.Operands.GetFirstAsInt();
+                    int dyb = charString.Operands.GetFirstAsInt();
+                    int dxc = charString.Operands.GetFirstAsInt();
                     int dxd = charString.Operands.GetFirstAsInt();
                     int dxe = charString.Operands.GetFirstAsInt();
                     int dye = charString.Operands.GetFirstAsInt();
                     int dyf = charString.Operands.GetFirstAsInt();
-                    dxc = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
-                    CurveTo(charString, 0, dya, dxb1, dyb1, dxc1, 0);
-                    CurveTo(charString, dxd, 0, dxe, dye, dxc, dyf);
+                    dxf = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
+                    CurveTo(charString, 0, dya, dxb, dyb, dxc, 0);
+                    CurveTo(charString, dxd, 0, dxe, dye, dxf, dyf);
                 }
             }
             charString.Operands.Clear();
@@ -369,37 +369,37 @@ namespace C1.PdfFont.OpenType
                     int dxb = charString.Operands.GetFirstAsInt();
                     int dyb = charString.Operands.GetFirstAsInt();
                     int dxc = charString.Operands.GetFirstAsInt();
-                    int dyd = charString.Operands.GetFirstAsInt();
+                    int dxd = charString.Operands.GetFirstAsInt();
                     int dxe = charString.Operands.GetFirstAsInt();
                     int dye = charString.Operands.GetFirstAsInt();
-                    int dxf = charString.Operands.GetFirstAsInt();
-                    int dxY = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
+                    int dyf = charString.Operands.GetFirstAsInt();
+                    int dxf = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
                     CurveTo(charString, 0, dya, dxb, dyb, dxc, 0);
-                    CurveTo(charString, dyd, 0, dxe, dye, dxY, dxf);
+                    CurveTo(charString, dxd, 0, dxe, dye, dxf, dyf);
                 }
             }
             else
             {
-                int dxa = charString.Operands.GetFirstAsInt();
-                int dxb = charString.Operands.GetFirstAsInt();
-                int dyb = charString.Operands.GetFirstAsInt();
-                int dyc = charString.Operands.GetFirstAsInt();
-                int dxy = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
-                CurveTo(charString, 0, dxa, dxb, dyb, dyc, dxy);
+                int dy1 = charString.Operands.GetFirstAsInt();
+                int dx2 = charString.Operands.GetFirstAsInt();
+                int dy2 = charString.Operands.GetFirstAsInt();
+                int dx3 = charString.Operands.GetFirstAsInt();
+                int dyf = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
+                CurveTo(charString, 0, dy1, dx2, dy2, dx3, dyf);
 
                 while (charString.Operands.Count / 8 > 0)
                 {
-                    int dxd = charString.Operands.GetFirstAsInt();
+                    int dxa = charString.Operands.GetFirstAsInt();
+                    int dxb = charString.Operands.GetFirstAsInt();
+                    int dyb = charString.Operands.GetFirstAsInt();
+                    int dyc = charString.Operands.GetFirstAsInt();
+                    int dyd = charString.Operands.GetFirstAsInt();
                     int dxe = charString.Operands.GetFirstAsInt();
                     int dye = charString.Operands.GetFirstAsInt();
-                    int dyb1 = charString.Operands.GetFirstAsInt();
-                    int dy1 = charString.Operands.GetFirstAsInt();
-                    int dxa1 = charString.Operands.GetFirstAsInt();
-                    int dx11 = charString.Operands.GetFirstAsInt();
                     int dxf = charString.Operands.GetFirstAsInt();
-                    dxy = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
-                    CurveTo(charString, dxd, 0, dxe, dye, 0, dyb1);
-                    CurveTo(charString, 0, dy1, dxa1, dx11, dxf, dxy);
+                    dyf = charString.Operands.Count == 1 ? charString.Operands.GetFirstAsInt() : 0;
+                    CurveTo(charString, dxa, 0, dxb, dyb, 0, dyc);
+                    CurveTo(charString, 0, dyd, dxe, dye, dxf, dyf);
                 }
             }
             charString.Operands.Clear();
@@ -420,8 +420,8 @@ namespace C1.PdfFont.OpenType
                 int dya = charString.Operands.GetFirstAsInt();
                 int dxb = charString.Operands.GetFirstAsInt();
                 int dyb = charString.Operands.GetFirstAsInt();
-                int dyc1 = charString.Operands.GetFirstAsInt();
-                CurveTo(charString, dx1, dya, dxb, dyb, 0, dyc1);
+                int dyc = charString.Operands.GetFirstAsInt();
+                CurveTo(charString, dx1, dya, dxb, dyb, 0, dyc);
                 dx1 = 0;
             }
             charString.Operands.Clear();
@@ -728,12 +728,12 @@ namespace C1.PdfFont.OpenType
     {
         public override void Read(CharString charString)
         {
-            int sbyy = charString.Operands.GetLastAsInt();
-            int sbxx = charString.Operands.GetLastAsInt();
+            int wy = charString.Operands.GetLastAsInt();
+            int wx = charString.Operands.GetLastAsInt();
             int sby = charString.Operands.GetLastAsInt();
             int sbx = charString.Operands.GetLastAsInt();
             charString.Operands.Clear();
-            charString.Width = sbxx;
+            charString.Width = wx;
             charString.CurrentPoint = new C1.Win.Interop.Point(sbx, sby);
         }
     }
