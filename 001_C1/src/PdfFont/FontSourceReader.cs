@@ -149,7 +149,7 @@ namespace C1.PdfFont
 
         ///<summary>"f2Dot14" by the original format to read Apps.</summary>
         ///<returns>app data read from current position</returns>
-        public float GetFloat()
+        public float GetF2Dot14()
         {
             // This is 2.14 fixed point, so 0x4000 gives 1.0 and 0xC000 gives -1.0.
             short rdata = this.GetShort();
@@ -235,9 +235,9 @@ namespace C1.PdfFont
         }
 
         ///<summary>In the nonstandard Latinized font Ap to read with the original.</summary>
-        ///<param name="IsDic">The flag determined data is DICTIONARY</param>
+        ///<param name="isDict">The flag determined data is DICTIONARY</param>
         ///<returns>app data read from current position</returns>
-        public object GetOperand(byte b0, bool? IsDic = null)
+        public object GetOperand(byte b0, bool? isDict = null)
         {
             // b0 is the lead byte, already consumed by the caller. Its value picks the encoding
             // and how many more bytes are read.
@@ -257,7 +257,7 @@ namespace C1.PdfFont
                 // Four bytes form a big-endian signed value.
                 return BitConverter.ToInt32(new byte[] { b4, b3, b2, b1 }, 0);
             }
-            else if (b0 == 30 && IsDic != null && (bool)IsDic)
+            else if (b0 == 30 && isDict == true)
             {
                 bool End = false;
                 StringBuilder retString = new StringBuilder();
@@ -266,22 +266,22 @@ namespace C1.PdfFont
                     var b1 = GetByte();
                     var bits = BitParser.ToBits(b1);
                     // Bits 4 to 7 are the high nibble, which comes first in the number.
-                    var tb1 = BitParser.ToByte(bits, 4, 4);
-                    if (tb1 == 15)
+                    var high = BitParser.ToByte(bits, 4, 4);
+                    if (high == 15)
                     {
                         End = true;
                         break;
                     }
 
-                    retString.Append(ConvertBitToString(tb1));
-                    var tb2 = BitParser.ToByte(bits, 0, 4);
-                    if (tb2 == 15)
+                    retString.Append(NibbleToString(high));
+                    var low = BitParser.ToByte(bits, 0, 4);
+                    if (low == 15)
                     {
                         End = true;
                         break;
                     }
 
-                    retString.Append(ConvertBitToString(tb2));
+                    retString.Append(NibbleToString(low));
                 } while (!End);
 
                 return Util.ParseDouble(retString.ToString());
@@ -316,7 +316,7 @@ namespace C1.PdfFont
             }
 
             // Any other lead byte returns null without consuming more data. This includes 30 when
-            // IsDic is not true.
+            // isDict is not true.
             return null;
         }
 
@@ -324,65 +324,65 @@ namespace C1.PdfFont
         /// Maps one nibble of a real number to its text. GetOperand stops at 15 before calling
         /// this, and any other unlisted value returns null.
         /// </summary>
-        private string ConvertBitToString(byte a1)
+        private string NibbleToString(byte nibble)
         {
-            if (a1 == 0)
+            if (nibble == 0)
             {
                 return "0";
             }
-            else if (a1 == 1)
+            else if (nibble == 1)
             {
                 return "1";
             }
-            else if (a1 == 2)
+            else if (nibble == 2)
             {
                 return "2";
             }
-            else if (a1 == 3)
+            else if (nibble == 3)
             {
                 return "3";
             }
-            else if (a1 == 4)
+            else if (nibble == 4)
             {
                 return "4";
             }
-            else if (a1 == 5)
+            else if (nibble == 5)
             {
                 return "5";
             }
-            else if (a1 == 6)
+            else if (nibble == 6)
             {
                 return "6";
             }
-            else if (a1 == 7)
+            else if (nibble == 7)
             {
                 return "7";
             }
-            else if (a1 == 8)
+            else if (nibble == 8)
             {
                 return "8";
             }
-            else if (a1 == 9)
+            else if (nibble == 9)
             {
                 return "9";
             }
-            else if (a1 == 10)
+            else if (nibble == 10)
             {
                 return ".";
             }
-            else if (a1 == 11)
+            else if (nibble == 11)
             {
                 return "E";
             }
-            else if (a1 == 12)
+            else if (nibble == 12)
             {
                 return "E-";
             }
-            else if (a1 == 13)
+            else if (nibble == 13)
             {
                 return "Reserved";
             }
-            else if (a1 == 14)
+            else if (nibble == 14)
             {
                 return "-";
             }

@@ -162,19 +162,19 @@ namespace C1.PdfFont.OpenType
                 double a = 1, b = 0, c = 0, d = 1;
                 if (BitParser.GetBit(flags, 3))
                 {
-                    a = d = reader.GetFloat();
+                    a = d = reader.GetF2Dot14();
                 }
                 else if (BitParser.GetBit(flags, 6))
                 {
-                    a = reader.GetFloat();
-                    d = reader.GetFloat();
+                    a = reader.GetF2Dot14();
+                    d = reader.GetF2Dot14();
                 }
                 else if (BitParser.GetBit(flags, 7))
                 {
-                    a = reader.GetFloat();
-                    b = reader.GetFloat();
-                    c = reader.GetFloat();
-                    d = reader.GetFloat();
+                    a = reader.GetF2Dot14();
+                    b = reader.GetF2Dot14();
+                    c = reader.GetF2Dot14();
+                    d = reader.GetF2Dot14();
                 }
 
                 long next = reader.Offset;
