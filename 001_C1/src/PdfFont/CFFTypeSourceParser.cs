@@ -37,11 +37,11 @@ namespace C1.PdfFont
         }
 
         ///<summary>A font of PostScript name to get corresponding to GlyphId</summary>
-        ///<param name="cid">GlyphId</param>
+        ///<param name="code">character code</param>
         ///<returns>PostScript name</returns>
-        public string GetGlyphName(ushort cid)
+        public string GetGlyphName(ushort code)
         {
-            return cffTable.GetGlyphName(cid);
+            return cffTable.GetGlyphName(code);
         }
 
         internal override C1PathGeometry GetGlyphOutlines(ushort glyphIndex, double fontsize)
