@@ -35,7 +35,7 @@ namespace C1.PdfFont
             // with "OTTO" to detect CFF outlines. After rewinding, they are read again as the two
             // version fields.
             long offset = reader.Offset;
-            HasCFFData = Util.IntToString(reader.GetULong()) == "OTTO" ? true : false;
+            HasCFFData = Util.IntToString(reader.GetULong()) == "OTTO";
             reader.Offset = offset;
             MajorVersion = reader.GetUShort();
             MinorVersion = reader.GetUShort();
