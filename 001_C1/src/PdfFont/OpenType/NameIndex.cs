@@ -9,20 +9,19 @@ namespace C1.PdfFont.OpenType
 
         public NameIndex(long startOffset) : base(startOffset) { }
 
-        string ReadName(FontSourceReader reader, ushort sid)
+        string ReadName(FontSourceReader reader, ushort index)
         {
-            reader.Offset = this.Offsets[sid] + this.StartOffset;
-            string name = reader.GetString(this.GetDataLength(sid));
-            return name;
+            reader.Offset = this.Offsets[index] + this.StartOffset;
+            return reader.GetString(this.GetDataLength(index));
         }
 
-        public string GetName(FontSourceReader reader, ushort sid)
+        public string GetName(FontSourceReader reader, ushort index)
         {
-            if (names[sid] == null)
+            if (names[index] == null)
             {
-                names[sid] = ReadName(reader, sid);
+                names[index] = ReadName(reader, index);
             }
-            return names[sid];
+            return names[index];
         }
 
         public override void Parser(FontSourceReader reader)
