@@ -53,8 +53,7 @@ namespace C1.PdfFont
 
         internal static bool GetBit(int n, byte bit)
         {
-            bool hasBit = ((n & (1 << bit)) != 0);
-            return hasBit;
+            return (n & (1 << bit)) != 0;
         }
     }
 }

@@ -370,8 +370,7 @@ namespace C1.PdfFont
                     // equals the glyph index.
                     if (glyf != null)
                     {
-                        C1PathGeometry g = glyf.GetGlyphOutlines(50d, head.UnitsPerEm, C1FillRule.Nonzero);
-                        allGlyph.Add(g);
+                        allGlyph.Add(glyf.GetGlyphOutlines(50d, head.UnitsPerEm, C1FillRule.Nonzero));
                     }
                 }
             }
