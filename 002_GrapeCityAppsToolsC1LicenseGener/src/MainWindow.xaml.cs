@@ -19,7 +19,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator
             // loaded.
             this.Style = this.Resources["WindowStyle"] as System.Windows.Style;
             // Published globally so pages can navigate through this window.
-            GlobalVariables.MainNavWinDow = this;
+            GlobalVariables.MainNavWindow = this;
 
             
             // The first page is chosen by connectivity: with no connection found, the user is

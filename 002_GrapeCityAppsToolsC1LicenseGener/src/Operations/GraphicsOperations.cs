@@ -40,10 +40,10 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
                     speed = 1;
                     break;
             }
-            var vOld = (Int32) GlobalVariables.MainNavWinDow.Height;
-            var hOld = (Int32) GlobalVariables.MainNavWinDow.Width;
-            var yOld = (Int32) GlobalVariables.MainNavWinDow.Top;
-            var xOld = (Int32) GlobalVariables.MainNavWinDow.Left;
+            var vOld = (Int32) GlobalVariables.MainNavWindow.Height;
+            var hOld = (Int32) GlobalVariables.MainNavWindow.Width;
+            var yOld = (Int32) GlobalVariables.MainNavWindow.Top;
+            var xOld = (Int32) GlobalVariables.MainNavWindow.Left;
 
             var yNew = (Int32) (yOld + ((vOld - newHeight)/2));
             var xNew = (Int32) (xOld + ((hOld - newWidth)/2));
@@ -55,16 +55,16 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
             var xDouble = new DoubleAnimation(yOld, yNew, new Duration(new TimeSpan(0, 0, 0, 0, speed)));
             var yDouble = new DoubleAnimation(xOld, xNew, new Duration(new TimeSpan(0, 0, 0, 0, speed)));
 
-            Storyboard.SetTarget(hDouble, GlobalVariables.MainNavWinDow);
+            Storyboard.SetTarget(hDouble, GlobalVariables.MainNavWindow);
             Storyboard.SetTargetProperty(hDouble, new PropertyPath(FrameworkElement.WidthProperty));
 
-            Storyboard.SetTarget(vDouble, GlobalVariables.MainNavWinDow);
+            Storyboard.SetTarget(vDouble, GlobalVariables.MainNavWindow);
             Storyboard.SetTargetProperty(vDouble, new PropertyPath(FrameworkElement.HeightProperty));
 
-            Storyboard.SetTarget(xDouble, GlobalVariables.MainNavWinDow);
+            Storyboard.SetTarget(xDouble, GlobalVariables.MainNavWindow);
             Storyboard.SetTargetProperty(xDouble, new PropertyPath(Window.TopProperty));
 
-            Storyboard.SetTarget(yDouble, GlobalVariables.MainNavWinDow);
+            Storyboard.SetTarget(yDouble, GlobalVariables.MainNavWindow);
             Storyboard.SetTargetProperty(yDouble, new PropertyPath(Window.LeftProperty));
 
             tmpStoryBoard.Children.Add(hDouble);

@@ -24,7 +24,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Variables
         /// Reset to null when the error display's close button closes its window.
         /// </summary>
         internal static Window ErrorWindow { get; set; }
-        internal static NavigationWindow MainNavWinDow { get; set; }
+        internal static NavigationWindow MainNavWindow { get; set; }
         internal static string ProxyUrl { get; set; }
         internal static string ProxyUser { get; set; }
         internal static string ProxyPassWord { get; set; }

@@ -31,7 +31,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Variables
         /// </summary>
         internal static IVsSolution Solution { get; set; }
 
-        internal static System.Windows.Navigation.NavigationWindow MainNavWinDow { get;set; }
+        internal static System.Windows.Navigation.NavigationWindow MainNavWindow { get;set; }
 
         /// <summary>
         /// Filled from the proxy page when no connection is found.
