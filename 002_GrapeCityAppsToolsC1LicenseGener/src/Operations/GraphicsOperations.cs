@@ -7,12 +7,12 @@ using System.Windows.Media.Animation;
 namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
 {
     /// <summary>
-    /// Operaions for managing window size and animatin speed.
+    /// Operations for managing window size and animation speed.
     /// </summary>
     class GraphicsOperations
     {
         /// <summary>
-        /// Animatare window size.
+        /// Animates the window size.
         /// </summary>
         /// <param name="aniMode">Animation mode</param>
         /// <param name="newHeight">New window height</param>
@@ -52,8 +52,8 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
 
             var hDouble = new DoubleAnimation(hOld, newWidth, new Duration(new TimeSpan(0, 0, 0, 0, speed)));
             var vDouble = new DoubleAnimation(vOld, newHeight, new Duration(new TimeSpan(0, 0, 0, 0, speed)));
-            var xDouble = new DoubleAnimation(yOld, yNew, new Duration(new TimeSpan(0, 0, 0, 0, speed)));
-            var yDouble = new DoubleAnimation(xOld, xNew, new Duration(new TimeSpan(0, 0, 0, 0, speed)));
+            var yDouble = new DoubleAnimation(yOld, yNew, new Duration(new TimeSpan(0, 0, 0, 0, speed)));
+            var xDouble = new DoubleAnimation(xOld, xNew, new Duration(new TimeSpan(0, 0, 0, 0, speed)));
 
             Storyboard.SetTarget(hDouble, GlobalVariables.MainNavWindow);
             Storyboard.SetTargetProperty(hDouble, new PropertyPath(FrameworkElement.WidthProperty));
@@ -61,18 +61,18 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
             Storyboard.SetTarget(vDouble, GlobalVariables.MainNavWindow);
             Storyboard.SetTargetProperty(vDouble, new PropertyPath(FrameworkElement.HeightProperty));
 
-            Storyboard.SetTarget(xDouble, GlobalVariables.MainNavWindow);
-            Storyboard.SetTargetProperty(xDouble, new PropertyPath(Window.TopProperty));
-
             Storyboard.SetTarget(yDouble, GlobalVariables.MainNavWindow);
-            Storyboard.SetTargetProperty(yDouble, new PropertyPath(Window.LeftProperty));
+            Storyboard.SetTargetProperty(yDouble, new PropertyPath(Window.TopProperty));
+
+            Storyboard.SetTarget(xDouble, GlobalVariables.MainNavWindow);
+            Storyboard.SetTargetProperty(xDouble, new PropertyPath(Window.LeftProperty));
 
             tmpStoryBoard.Children.Add(hDouble);
             tmpStoryBoard.Children.Add(vDouble);
             if (yOld > 0)
             {
-                tmpStoryBoard.Children.Add(xDouble);
                 tmpStoryBoard.Children.Add(yDouble);
+                tmpStoryBoard.Children.Add(xDouble);
             }
             tmpStoryBoard.Begin();
         }
