@@ -29,9 +29,9 @@ public class ChecksTests
         Assert.True(XmlOps.CheckIfSilverLight(Data("Wpf/Wpf.csproj")));
         Assert.False(XmlOps.CheckIfSilverLight(Data("Uwp/Uwp.csproj")));
         Assert.False(XmlOps.CheckIfSilverLight(Data("missing.csproj")));
-        Assert.True(XmlOps.ISUWPAppContainerExe(Data("Uwp/Uwp.csproj")));
-        Assert.False(XmlOps.ISUWPAppContainerExe(Data("Wpf/Wpf.csproj")));
-        Assert.False(XmlOps.ISUWPAppContainerExe(Data("UwpCs/UwpCs.csproj")));
+        Assert.True(XmlOps.IsUWPAppContainerExe(Data("Uwp/Uwp.csproj")));
+        Assert.False(XmlOps.IsUWPAppContainerExe(Data("Wpf/Wpf.csproj")));
+        Assert.False(XmlOps.IsUWPAppContainerExe(Data("UwpCs/UwpCs.csproj")));
         Assert.True(XmlOps.CheckIfXamarinMain(Data("Xamarin/App.xaml")));
         Assert.False(XmlOps.CheckIfXamarinMain(Data("Uwp/App.xaml")));
         Assert.Equal("1.0.20171.5", XmlOps.GetVersionFromExtension(Data("Xamarin/extension.vsixmanifest")));

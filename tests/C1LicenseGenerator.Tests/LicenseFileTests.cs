@@ -32,7 +32,7 @@ public class LicenseFileTests : IDisposable
         // that step then fails.
         var info = new ProductInfo { ProjPath = Path.Combine(_dir, "App.csproj") };
         string error;
-        Assert.False(XmlOps.UpDateProjWithLicenseKey(info, key, serial, out error));
+        Assert.False(XmlOps.UpdateProjWithLicenseKey(info, key, serial, out error));
         Assert.NotEmpty(error);
         return XDocument.Load(LicensesPath).Root.Elements("GCDTLicense")
             .Select(e => e.Attribute("Id").Value + "=" + e.Value).ToArray();

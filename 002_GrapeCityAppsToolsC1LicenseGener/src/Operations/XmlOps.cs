@@ -28,7 +28,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
         /// <param name="serialNum">Serial number</param>
         /// <param name="errorMsg">Out param - if any error</param>
         /// <returns></returns>
-        internal static bool UpDateProjWithLicenseKey(ProductInfo prdInfo, string runTimeKey, string serialNum, out string errorMsg)
+        internal static bool UpdateProjWithLicenseKey(ProductInfo prdInfo, string runTimeKey, string serialNum, out string errorMsg)
         {
             // Stays empty on success; only the outer catch around the save and project steps fills
             // it.
@@ -453,7 +453,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
 
         }
 
-        internal static bool ISUWPAppContainerExe(string projPath)
+        internal static bool IsUWPAppContainerExe(string projPath)
         {
             //first normal ops
             var devDoc = XDocument.Parse(File.ReadAllText(projPath, Encoding.UTF8));

@@ -108,7 +108,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Pages
             if (!refs.Any())
                 return null;
 
-            bool isXuni = XmlOps.ISUWPAppContainerExe(project.FullName) ||
+            bool isXuni = XmlOps.IsUWPAppContainerExe(project.FullName) ||
                 refs.Any(r => r.ToLower().StartsWith("c1.xamarin"));
             return new ProductInfo
             {

@@ -62,7 +62,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Pages
                     continue;
                 }
                 project.RunTimeKey = key;
-                project.Error = !XmlOps.UpDateProjWithLicenseKey(project, key, serial, out msg);
+                project.Error = !XmlOps.UpdateProjWithLicenseKey(project, key, serial, out msg);
                 if (project.Error)
                     errors.Add(string.Format("{0}: {1}", project.AppName, msg));
                 else
