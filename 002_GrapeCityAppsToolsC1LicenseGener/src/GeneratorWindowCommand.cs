@@ -136,9 +136,9 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator
             Variables.GlobalVariables.Solution = solution;
           
 
-            MainWindow wiwiw = new MainWindow();
+            MainWindow mainWindow = new MainWindow();
 
-            wiwiw.ShowDialog();
+            mainWindow.ShowDialog();
 
             windowService.EnableModeless(1);
         }
