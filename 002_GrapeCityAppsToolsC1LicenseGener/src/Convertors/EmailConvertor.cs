@@ -14,10 +14,10 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Convertors
             try
             {
                 // A null value throws and is caught, which shows the warning.
-                string email = values[0].ToString() as string;
+                string email = values[0].ToString();
                 if (string.IsNullOrEmpty(email)) return Visibility.Hidden;
-                MailAddress necho = new MailAddress(email);
-                string[] t = email.ToString().Split('@');
+                MailAddress address = new MailAddress(email);
+                string[] t = email.Split('@');
                 if (!t[1].Contains(".")) return Visibility.Visible;
                 if (t[1].EndsWith(".")) return Visibility.Visible;
                 return Visibility.Hidden;

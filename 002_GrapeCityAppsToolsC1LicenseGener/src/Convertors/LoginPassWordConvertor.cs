@@ -15,15 +15,15 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Convertors
         {
             try
             {
-                string email = values[0].ToString() as string;
+                string email = values[0].ToString();
                 if (string.IsNullOrEmpty(email)) return Visibility.Hidden;
-                MailAddress necho = new MailAddress(email);
-                string[] t = email.ToString().Split('@');
+                MailAddress address = new MailAddress(email);
+                string[] t = email.Split('@');
                 // An invalid email hides the password warning so that only one warning shows at a
                 // time.
                 if (!t[1].Contains(".")) return Visibility.Hidden;
                 if (t[1].EndsWith(".")) return Visibility.Hidden;
-                string passWord = values[1].ToString() as string;
+                string passWord = values[1].ToString();
                 // The warning shows when the password has fewer than 6 characters, for example
                 // "abc12".
                 if (string.IsNullOrEmpty(passWord) || passWord.Length < 6)

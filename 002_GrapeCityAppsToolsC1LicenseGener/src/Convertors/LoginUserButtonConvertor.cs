@@ -29,7 +29,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Convertors
                 // the disabled style.
                 var username = new MailAddress(usernameStr);
 
-                string[] mailarr = usernameStr.ToString().Split(new char[] { '@' });
+                string[] mailarr = usernameStr.Split(new char[] { '@' });
                 if (!mailarr[1].Contains("."))
                     throw new Exception();
                 if (mailarr[1].EndsWith("."))
@@ -138,7 +138,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Convertors
 
                 // The same domain rule applies as for sign-in: it must contain a dot that is not
                 // at the end.
-                string[] mailarr = emailStr.ToString().Split(new char[] { '@' });
+                string[] mailarr = emailStr.Split(new char[] { '@' });
                 if (!mailarr[1].Contains("."))
                     throw new Exception();
                 if (mailarr[1].EndsWith("."))

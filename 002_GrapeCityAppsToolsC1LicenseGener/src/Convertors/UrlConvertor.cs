@@ -9,7 +9,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Convertors
     {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            string url = values[0].ToString() as string;
+            string url = values[0].ToString();
             if (string.IsNullOrEmpty(url)) return Visibility.Hidden;
             // Only absolute URIs pass, so "example.com" without a scheme shows the warning.
             if (!Uri.IsWellFormedUriString(url, UriKind.Absolute))

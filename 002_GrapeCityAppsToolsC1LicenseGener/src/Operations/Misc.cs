@@ -46,7 +46,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
 
                 //Blank email is valid
                 MailAddress m = new MailAddress(email);
-                string[] split = email.ToString().Split('@');
+                string[] split = email.Split('@');
 
                 // MailAddress accepts domains without a dot, such as user@host, so this extra
                 // check rejects them.
