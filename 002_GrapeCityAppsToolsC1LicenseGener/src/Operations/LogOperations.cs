@@ -72,35 +72,35 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
                             {
 
 
-                                foreach (Reference refernce in references)
+                                foreach (Reference reference in references)
                                 {
                                     try
                                     {
                                         // Matching is case-insensitive on the "c1" name prefix.
-                                        if (refernce.Name.ToLower().StartsWith("c1"))
+                                        if (reference.Name.ToLower().StartsWith("c1"))
                                         {
                                             // Entries are keyed by reference name and project id,
                                             // so a reference is logged only once per project
                                             // across polling passes.
-                                            if (GlobalVariables.Logs.Where(l => l.Value<JToken>("Name").ToString() == refernce.Name && l.Value<JToken>("Project").ToString() == projectId).Any())
+                                            if (GlobalVariables.Logs.Where(l => l.Value<JToken>("Name").ToString() == reference.Name && l.Value<JToken>("Project").ToString() == projectId).Any())
                                                 continue;
 
                                             JObject log = new JObject();
                                             log.Add("Project", projectId);
                                             log.Add("ProjectType", projectType);
                                             log.Add("Type", "Control");
-                                            log.Add("Name", refernce.Name);
+                                            log.Add("Name", reference.Name);
 
                                             // For Xamarin references, Reference.Version is not
                                             // used. A directory path is read through its
                                             // extension.vsixmanifest, and a file path gives the
                                             // third part of its file version, e.g. "1.0.20171.5"
                                             // gives "20171". Any failure records "Unknown".
-                                            if (refernce.Name.ToLower().StartsWith("c1.xamarin"))
+                                            if (reference.Name.ToLower().StartsWith("c1.xamarin"))
                                             {
                                                 try
                                                 {
-                                                    string refPath = refernce.Path;
+                                                    string refPath = reference.Path;
                                                     FileAttributes attr = File.GetAttributes(refPath);
 
                                                     //detect whether its a directory or file
@@ -124,7 +124,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
                                             {
                                                 // Other references store the full version string,
                                                 // not just one part.
-                                                log.Add("Value", refernce.Version);
+                                                log.Add("Value", reference.Version);
                                             }
 
                                             GlobalVariables.Logs.Add(log);

@@ -105,9 +105,9 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
                     return false;
                 // GetValue returns null when Identifier is absent, so ToString throws here; the
                 // call has no catch.
-                string indetifier = processor_name.GetValue("Identifier").ToString();
+                string identifier = processor_name.GetValue("Identifier").ToString();
                 // Any identifier without x86 counts as 64-bit.
-                if (indetifier.Contains("x86"))
+                if (identifier.Contains("x86"))
                     is64 = false;
                 else
                     is64 = true;
@@ -122,7 +122,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
         /// </summary>
         internal static bool UpdateLicenses(string licxFile, List<string> refAssemblies)
         {
-            List<string> CustomerLIcensesFromAssmblies = new List<string>();
+            List<string> CustomerLicensesFromAssemblies = new List<string>();
             List<string> TotalLicenses = new List<string>();
             // If loading the assemblies fails, that is ignored and the merge continues with only
             // the file's existing lines.
@@ -133,7 +133,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
                     AssemblyLoader AL = new AssemblyLoader();
                     List<string> licstrings = AL.GetLicenses(refAssemblies);
                     if (licstrings != null && licstrings.Any())
-                        CustomerLIcensesFromAssmblies.AddRange(licstrings);
+                        CustomerLicensesFromAssemblies.AddRange(licstrings);
                 }
             }
             catch (Exception)
@@ -142,7 +142,7 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
             }
             try
             {
-                TotalLicenses.AddRange(CustomerLIcensesFromAssmblies);
+                TotalLicenses.AddRange(CustomerLicensesFromAssemblies);
                 ////Read licx to check the licenses of custom types
                 using (StreamReader licContent = new StreamReader(licxFile))
                 {

@@ -54,10 +54,10 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations.DomainOps
                     foreach (var licProvAttr in licProvAttrs)
                     {
                         //collect name of type
-                        string isUseableDllNmSpace = dllType.FullName + ", " + dllNm;
+                        string licensedTypeName = dllType.FullName + ", " + dllNm;
                         // Produces strings like "Ns.Grid, Lib.Dll", type name plus simple assembly
                         // name.
-                        licensedDlls.Add(isUseableDllNmSpace);
+                        licensedDlls.Add(licensedTypeName);
                     }
                 }
             }
