@@ -434,11 +434,11 @@ namespace GrapeCity.Apps.Tools.C1LicenseGenerator.Operations
             logPath = "";
             try
             {
-                using RegistryKey c1knLict = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ComponentOne");
-                if (c1knLict == null)
+                using RegistryKey componentOne = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ComponentOne");
+                if (componentOne == null)
                     return false;
 
-                string logger = c1knLict.GetValue("Logger")?.ToString();
+                string logger = componentOne.GetValue("Logger")?.ToString();
                 if (logger == null)
                     return false;
 
