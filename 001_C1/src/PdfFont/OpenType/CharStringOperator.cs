@@ -242,7 +242,7 @@ namespace C1.PdfFont.OpenType
 
     #endregion
 
-    #region ChengeFlow Operator
+    #region ChangeFlow Operator
 
     class CallGSubr : CharStringOperator
     {
@@ -260,7 +260,7 @@ namespace C1.PdfFont.OpenType
         }
     }
 
-    #endregion ChengeFlow Operator
+    #endregion ChangeFlow Operator
 
     #region Path Operator
 

@@ -10,8 +10,8 @@ namespace C1.PdfFont.OpenType
 
         public LinkedList<Operator> Operators { get; private set; }
 
-        public Dict(long startOffest, int length)
-            : base(startOffest)
+        public Dict(long startOffset, int length)
+            : base(startOffset)
         {
             this.length = length;
         }
